@@ -1,0 +1,227 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.ServiceProcess;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+using HIDXpress;
+
+namespace DetectBranoRenHID
+{
+    public partial class Service1 : ServiceBase
+    {
+        #region Native Methods
+        [DllImport("kernel32.dll", SetLastError = true)]
+        static extern bool SetVolumeMountPoint(string lpszVolumeMountPoint, string lpszVolumeName);
+
+        [DllImport("kernel32.dll")]
+        static extern bool DeleteVolumeMountPoint(string lpszVolumeMountPoint);
+
+        [DllImport("NeoHidToVolumeGuid.dll")]
+        static extern bool NeoHidToVolumeGuid(string HIDPath, StringBuilder volumeGuid);
+        #endregion
+
+        #region Private Data
+        private Thread _thread;
+        private bool _running;
+        private string _personalFolder;
+        private HIDXpressManager _hidManager = new HIDXpressManager();
+        private static Dictionary<string, string> _devices = new Dictionary<string, string>();
+        private static object _deviceLock = new object();
+        #endregion
+
+        #region Constructor
+        public Service1()
+        {
+            InitializeComponent();
+        }
+        #endregion
+
+        #region Public Methods
+        protected override void OnStart(string[] args)
+        {
+            if (!_running)
+            {
+                // The worker sets _running itself, so OnStart returns without waiting for the
+                // polling to begin.
+                _thread = new Thread(Worker);
+                _thread.Start();
+            }
+        }
+        protected override void OnStop()
+        {
+            if (_running)
+            {
+                // Only asks the worker to stop; it finishes its current pass and sleep before
+                // cleaning up.
+                _running = false;
+            }
+        }
+
+        public void Worker()
+        {
+            _running = true;
+            _personalFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\ActiLife\Devices\";
+            if (!Directory.Exists(_personalFolder))
+            {
+                Directory.CreateDirectory(_personalFolder);
+            }
+
+            while (_running)
+            {
+                try
+                {
+                    CheckDevices();
+                }
+                catch
+                {
+
+                }
+                // Polls for added and removed devices once a second.
+                Thread.Sleep(1000);
+            }
+
+            // Runs after the poll loop ends on stop, so every mount point this service made is
+            // deleted before the worker exits.
+            var keys = _devices.Keys;
+            if (keys.Any())
+            {
+                lock (_deviceLock)
+                {
+                    foreach (string s in keys.ToArray())
+                    {
+                        RemoveDevice(_devices[s]);
+                        _devices.Remove(s);
+                    }
+                }
+            }
+        }
+        #endregion
+
+        #region Private Methods
+        private void CheckDevices()
+        {
+            _hidManager.FindDevicePaths();
+            
+            var newDevices = _hidManager._paths.Where(x => !_devices.ContainsKey(x));
+            foreach (string s in newDevices)
+            {
+                lock (_deviceLock)
+                {
+                    // An empty value marks a device that is known but not yet mounted;
+                    // RemoveDevice ignores empty values, so removing it before the mount finishes
+                    // is harmless.
+                    _devices.Add(s, string.Empty);
+                }
+                // Copies the loop variable so the queued work item keeps this path rather than a
+                // later one.
+                string threadPath = s; 
+                ThreadPool.QueueUserWorkItem((x) => { this.AddDevice(threadPath); } );
+            }
+
+            var removed = _devices.Keys.Where(x => !_hidManager._paths.Contains(x));
+            if (removed.Any())
+            {
+                lock (_deviceLock)
+                {
+                    foreach (string s in removed.ToArray())
+                    {
+                        RemoveDevice(_devices[s]);
+                        _devices.Remove(s);
+                    }
+                }
+            }
+        }
+
+        private void AddDevice(object Path)
+        {
+            string devicePath = (string)Path;
+            StringBuilder volumeGuid = new StringBuilder(260);
+            // Retries once a second until the volume is mounted or the device drops out of the
+            // dictionary, since its volume may not be ready when the HID path first appears.
+            while (_devices.ContainsKey(devicePath))
+            {
+                if (NeoHidToVolumeGuid(devicePath, volumeGuid))
+                {
+                    string strVolumeGuid = volumeGuid.ToString();
+                    // The text between the first "{" and the first "}" of the volume GUID becomes
+                    // the folder name, so each volume always gets the same mount folder.
+                    string strSerialNumber = strVolumeGuid.Substring(strVolumeGuid.IndexOf("{") + 1, strVolumeGuid.IndexOf("}") - strVolumeGuid.IndexOf("{") - 1);
+                    string strTargetDirForMount = _personalFolder + strSerialNumber;
+
+                    // make sure mount directory exists
+                    if (!Directory.Exists(strTargetDirForMount))
+                    {
+                        Directory.CreateDirectory(strTargetDirForMount);
+                    }
+
+                    // The mount point path must end in a backslash.
+                    if (SetVolumeMountPoint(strTargetDirForMount + @"\", strVolumeGuid))
+                    {
+                        lock (_deviceLock)
+                        {
+                            // The device may have been unplugged while the mount was being set up;
+                            // if its key is gone, undo the mount so no orphan mount point is left.
+                            if (_devices.ContainsKey(devicePath))
+                            {
+                                _devices[devicePath] = strTargetDirForMount;
+                            }
+                            else
+                            {
+                                try
+                                {
+                                    RemoveDevice(strTargetDirForMount);
+                                }
+                                catch (Exception)
+                                {
+                                }
+                            }
+                        }
+                        break;
+
+                    }
+                    else
+                    {
+                        int code = Marshal.GetLastWin32Error();
+                        // Error 145 means the directory is not empty, which is taken as the volume
+                        // already being mounted there, so the path is recorded and the retry loop
+                        // ends.
+                        if (145 == code)
+                        {
+                            lock (_deviceLock)
+                            {
+                                if (_devices.ContainsKey(devicePath))
+                                {
+                                    _devices[devicePath] = strTargetDirForMount;
+                                }
+                            }
+                            break;
+                        }
+                    }
+                }
+                Thread.Sleep(1000);
+            }
+        }
+
+        private void RemoveDevice(object p)
+        {
+            if (p == null)
+            {
+                return;
+            }
+            string strVolumeMountPoint = (string)p;
+            if (string.IsNullOrEmpty(strVolumeMountPoint))
+            {
+                return;
+            }
+
+            // The trailing backslash matches the form used when the mount point was set.
+            DeleteVolumeMountPoint(strVolumeMountPoint + @"\");
+        }
+        #endregion
+
+    }
+}
