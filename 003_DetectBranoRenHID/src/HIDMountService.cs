@@ -11,7 +11,7 @@ using HIDXpress;
 
 namespace DetectBranoRenHID
 {
-    public partial class Service1 : ServiceBase
+    public partial class HIDMountService : ServiceBase
     {
         #region Native Methods
         [DllImport("kernel32.dll", SetLastError = true)]
@@ -34,7 +34,7 @@ namespace DetectBranoRenHID
         #endregion
 
         #region Constructor
-        public Service1()
+        public HIDMountService()
         {
             InitializeComponent();
         }

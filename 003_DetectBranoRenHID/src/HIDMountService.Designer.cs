@@ -1,6 +1,6 @@
 namespace DetectBranoRenHID
 {
-    partial class Service1
+    partial class HIDMountService
     {
         /// <summary> 
         /// Required designer variable.
@@ -30,9 +30,9 @@ namespace DetectBranoRenHID
         {
             components = new System.ComponentModel.Container();
             // 
-            // Service1
+            // HIDMountService
             // 
-            this.ServiceName = "Service1";
+            this.ServiceName = "HIDMountService";
         }
 
         #endregion

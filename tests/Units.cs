@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using System.Threading;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>A fresh folder of simulated HID units (stubs/HID) for one test.</summary>
+    public class Units : IDisposable
+    {
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "units-" + Guid.NewGuid().ToString("N"));
+
+        public Units()
+        {
+            Directory.CreateDirectory(Folder);
+            Environment.SetEnvironmentVariable("HIDXPRESS_UNITS", Folder);
+        }
+
+        public string Plug(string name, string serial)
+        {
+            string unit = Path.Combine(Folder, name);
+            Directory.CreateDirectory(Path.Combine(unit, "volume"));
+            File.WriteAllText(Path.Combine(unit, "serial"), serial);
+            return unit;
+        }
+
+        public static void WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++)
+                Thread.Sleep(100);
+            Assert.True(condition());
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(Folder, true);
+        }
+    }
+}
