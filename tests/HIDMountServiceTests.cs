@@ -11,7 +11,7 @@ namespace Tests
         class Service : HIDMountService
         {
             public void Start() { OnStart(new string[0]); }
-            public void Stop() { OnStop(); }
+            public void StopService() { OnStop(); }
         }
 
         static bool Mounted(string marker)
@@ -41,7 +41,7 @@ namespace Tests
                 }
                 finally
                 {
-                    service.Stop();
+                    service.StopService();
                 }
                 Units.WaitFor(() => !Mounted("b.marker"));
             }

@@ -7,6 +7,12 @@ namespace Cletus {
     /// On-wire layout: 8-byte header, Size payload bytes, then a 1-byte checksum.
     /// </summary>
     public class LogRecord {
+        public const byte Activity = Interface.LOG_ACTIVITY;
+        public const byte Battery = Interface.LOG_BATTERY;
+        public const byte HeartRate = Interface.LOG_HEART_RATE;
+        public const byte OpticalLight = Interface.LOG_LUX;
+        public const byte Temperature = Interface.LOG_TEMPERATURE;
+
         public HeaderInfo Header {
             get;
             set;
@@ -147,9 +153,10 @@ namespace Cletus {
         }
 
         /// <summary>
-        /// The stream must be seekable. When the checksum does not match or Type is 9 or more, the
-        /// record is treated as a false sync: reading resumes one byte after the previous start
-        /// position. The loop only ends on a valid record or when the end of the stream throws.
+        /// The stream must be seekable. When the payload and checksum run past the end of the stream,
+        /// the checksum does not match or Type is 9 or more, the record is treated as a false sync:
+        /// reading resumes one byte after the previous start position. The loop only ends on a
+        /// valid record or when the end of the stream throws.
         /// </summary>
         public static LogRecord Unpack(Stream stream) {
             var reader = new BinaryReader(stream);
@@ -162,12 +169,14 @@ namespace Cletus {
 
                 result.Payload = reader.ReadBytes(result.Header.Size);
 
-                result.CalculateChecksum();
+                if (result.Payload.Length == result.Header.Size && stream.Position < stream.Length) {
+                    result.CalculateChecksum();
 
-                var chksum = reader.ReadByte();
+                    var chksum = reader.ReadByte();
 
-                if (result.ChkSum == chksum && 9 > result.Header.Type)
-                    break;
+                    if (result.ChkSum == chksum && 9 > result.Header.Type)
+                        break;
+                }
 
                 stream.Seek(pos + 1, SeekOrigin.Begin);
             }
