@@ -3,7 +3,6 @@ using System.IO;
 using System.Diagnostics;
 using System.Threading;
 using Utils;
-using Utils.Json;
 using DataVaultClient.Utils;
 using DataVaultClient.Properties;
 using DataVaultClient.Service;
@@ -197,8 +196,7 @@ namespace DataVaultClient
 
                 //Now we've downloaded it, we need to evict
                 CompleteDownloadRequest cdr = new CompleteDownloadRequest() { GroupIdentifier = GroupIdentifier, DownloadID = dresp.DownloadID };
-                client.CompleteDownload(cdr);
-                HandleServiceResponse(dresp);
+                HandleServiceResponse(client.CompleteDownload(cdr));
             }
             finally
             {
@@ -547,8 +545,12 @@ namespace DataVaultClient
                             ThreadPool.QueueUserWorkItem((WaitCallback)delegatee, partCount);
                         }
                     }
-                    //Then we need to wait until the operation is done
-                    waitForAllParts.WaitOne();
+                    //Then we need to wait until the operation is done. The event is also set whenever
+                    //the running count touches zero between queued parts, so the count is checked again.
+                    while (Volatile.Read(ref partsRunning) > 0)
+                    {
+                        waitForAllParts.WaitOne();
+                    }
 
                     if (!file.Cancelled)
                     {

@@ -1,6 +1,33 @@
 namespace DataVaultClient
 {
     /// <summary>
+    /// The base of every vault error. SubmitBug tells the catcher whether the error should go on as
+    /// a bug report.
+    /// </summary>
+    public class DataVaultException : System.Exception
+    {
+        public DataVaultException(string message) : this(message, null, true) { }
+        public DataVaultException(string message, System.Exception inner, bool submitBug) : base(message, inner)
+        {
+            SubmitBug = submitBug;
+        }
+
+        public bool SubmitBug { get; private set; }
+    }
+    /// <summary>
+    /// Thrown when a file is larger than the vault accepts.
+    /// </summary>
+    public class FileTooLargeException : DataVaultException
+    {
+        /// <summary>
+        /// Like a full vault, a file over the limit is the user's limit, so it is not reported.
+        /// </summary>
+        public FileTooLargeException() : base(null, null, false) { }
+        public FileTooLargeException(string message) : base(message, null, false) { }
+        public FileTooLargeException(string message, System.Exception inner) : base(message, inner, false) { }
+        public FileTooLargeException(string message, System.Exception inner, bool submitBug) : base(message, inner, submitBug) { }
+    }
+    /// <summary>
     /// Thrown when the client attempts to perform an invalid move of a folder or file.
     /// </summary>
     public class InvalidVaultFolderMoveException : DataVaultException

@@ -8,7 +8,7 @@ namespace DataVaultClient.Utils
     {
         public static HttpWebRequest BuildUploadPartRequest(string objectKey, string bucket, string uploadId, int partNumber, long partSize, string date, int timeout, string auth, string md5 = "")
         {
-            const string S3Uri = "https://s3.amazonaws.com/";
+            string S3Uri = DataVaultClient.Properties.Settings.Default.ObjectStoreUri;
             string subResource = bucket + "/" + objectKey + "?partNumber=" + partNumber + "&uploadId=" + uploadId;
             string postURL = S3Uri + subResource;
 
