@@ -8,11 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using ActiLife.Controls;
-using ActiLife.Helpers;
-using ActiLife.Tools.MPMP;
 using Microsoft.VisualBasic;
-using USBXpress;
 
 namespace ShawshankLibrary
 {

@@ -9,17 +9,9 @@ using System.Management;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization.Json;
 using System.Runtime.Serialization.Formatters.Binary;
-using Branoren.DataTransfer;
-using BugzScoutDotNet;
-using BranorenDataExport;
 using OfficeOpenXml;
 using System.Collections.Concurrent;
-using A = Branoren;
-using Ionic.Zip;
 using Newtonsoft.Json;
-using ServiceStack.Text;
-using USBXpress;
-using AGXmlSettings;
 
 namespace ShawshankLibrary
 {

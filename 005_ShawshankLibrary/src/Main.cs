@@ -11,10 +11,8 @@ using SourceGrid;
 using SourceGrid.Cells;
 using SourceGrid.Cells.Controllers;
 using SourceGrid.Cells.Editors;
-using SourceGrid.Cells.Models;
 using SourceGrid.Cells.Views;
 
-using ActiLife;
 using Shawshank;
 
 namespace ShawshankLibrary
