@@ -586,10 +586,10 @@ namespace ShawshankLibrary
         {
             // When the blacklist check has finished and reported errors, the errors are shown once
             // and the application exits.
-            if (Shawshank.World.Blacklist.BlackListFinished && Shawshank.World.Blacklist.bErrors.Length > 0)
+            if (World.Blacklist.BlackListFinished && World.Blacklist.bErrors.Length > 0)
             {
-                String output = Shawshank.World.Blacklist.bErrors.ToString();
-                Shawshank.World.Blacklist.bErrors = new StringBuilder();
+                String output = World.Blacklist.bErrors.ToString();
+                World.Blacklist.bErrors = new StringBuilder();
                 MessageBoxActiLife.Show(output, "ActiLife Security Warning!");
                 Application.Exit();
             }

@@ -30,6 +30,11 @@ namespace ShawshankLibrary
         public static ProtectionInterface ProtectionInterface;
 
         /// <summary>
+        /// Blacklist object
+        /// </summary>
+        public static Blacklist Blacklist = new Blacklist(false);
+
+        /// <summary>
         /// initializer for the world singleton
         /// </summary>
         public static void Initialize()

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace ShawshankLibrary.Controls
+{
+    public class VaultTabControl : UserControl
+    {
+    }
+}

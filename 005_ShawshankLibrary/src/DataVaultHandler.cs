@@ -1,0 +1,7 @@
+namespace ShawshankLibrary
+{
+    /// <summary>Joins the Data Vault tab's model to the vault client.</summary>
+    public class DataVaultHandler
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace ShawshankLibrary
+{
+    /// <summary>Which optional features are switched on.</summary>
+    public class FeatureToggle
+    {
+    }
+}

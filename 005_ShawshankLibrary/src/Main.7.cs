@@ -1,0 +1,707 @@
+using System;
+using System.Windows.Forms;
+
+namespace ShawshankLibrary
+{
+    /// <summary>
+    /// The event handlers the designer parts wire.
+    /// </summary>
+    public partial class Main : Form
+    {
+        private void aboutActiLifeToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void ActivityColorSleep_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void ActivityScale_ValueChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void addDirectoryToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void addFilesToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void addNewInBed_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void adjustInBedTime_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void adjustOutBedTime_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void aGDMatlabToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void aGDPreviewToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void argumentExceptionToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void aWCAGDToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void aWFAGDToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void axis1Color_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void axis2Color_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void axis3Color_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void btnSaveWTVSettings_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cancelSleepMenu_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void chkDataComparisonApplyFilter_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkGraphAxis1_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkGraphAxis2_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkGraphAxis3_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkGraphEqualAxis2_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkGraphEqualAxis_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkGraphHR_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkGraphIncline_CheckedChanged_1(object sender, EventArgs e)
+        {
+        }
+
+        private void chkGraphLux_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkGraphNone_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkGraphShowCutPoints_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkGraphSteps_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkGraphVM_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkLuxActoGram_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkShowMajorGridActoGram_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkShowMinorGridActogram_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkShowSleepScore_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkSleepShowLux_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkWTVFlagEntireDay_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkWTVIgnoreWearPeriods_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void chkWTVUseActivityThreshold_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void clinicalReportToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmbNHANESAge_SelectedIndexChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void cmbNHANESBMI_SelectedIndexChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void cmbNHANESHeight_SelectedIndexChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void cmbNHANESWeight_SelectedIndexChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void cmbSleepScoreFormula_DropDown(object sender, EventArgs e)
+        {
+        }
+
+        private void cmbSleepScoreFormula_SelectedIndexChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdAddDataSetToWearTimeValidation_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdAddDirectoryToWearTimeValidation_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdAutoScoreSleep_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdDataComparisonCalculate_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdDataComparisonExport_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdExportGraphPDF_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdNHANESEditFiles_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdRemoveDatasetFromWearTimeValidation_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdRestoreSCDefault_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdSaveActoGramImage_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdSaveNotes_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdSaveSCDefault_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdSaveSleepReport_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdSaveWearTimeValidationToCSV_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdScoreAnalyzeValid_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdSelectGraphDataset_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdSelectSleepScoreData_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdSleepAddBed_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdSleepEachEpoch_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdSleepRemoveBed_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void cmdWearTimeValidationResults_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void comboNHANESGender_SelectedIndexChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void copyToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void createAGDFromRawAGDToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void createAGDFromRawCSVToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void createAGDFromRawDATToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void createAGDFromRawGT3XToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void CutPointColor_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void deactivateToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void deleteAllSleepPeriods_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void deleteAllSleepPeriodsDay_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void deleteCurrentSleepPeriod_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void deviceExceptionToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void displayactivationToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void dualPanel_Resize(object sender, EventArgs e)
+        {
+        }
+
+        private void epochToEpochToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void exportAGDFilesToCSVToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void exportAGDFilesToDataTableCSVToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void ExportAGDtoDATToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void finishedEnteringBedTimes_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void generalExceptionToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void graphActScale_ValueChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void graphMiscScale_ValueChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void gridWearTimeValidation_DragDrop(object sender, DragEventArgs e)
+        {
+        }
+
+        private void gridWearTimeValidation_DragEnter(object sender, DragEventArgs e)
+        {
+        }
+
+        private void gT3XCSVToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void HRColor_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void imgNotPro1_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void imgNotPro3_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void imgNotPro4_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void imgNotPro_MouseLeave(object sender, EventArgs e)
+        {
+        }
+
+        private void imgNotPro_MouseMove(object sender, MouseEventArgs e)
+        {
+        }
+
+        private void importDATFilesToAGDToolStripMenuItem1_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void inclinMonthCalendar_DateChanged(object sender, DateRangeEventArgs e)
+        {
+        }
+
+        private void InclinometerColor_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void incLyingColor_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void incOffColor_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void incSittingColor_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void incStandingColor_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void lblInsufficientData_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+        }
+
+        private void lblSleepLux_MouseLeave(object sender, EventArgs e)
+        {
+        }
+
+        private void lblSleepLux_MouseMove(object sender, MouseEventArgs e)
+        {
+        }
+
+        private void linkChangeTemplate_LinkClicked(object sender, EventArgs e)
+        {
+        }
+
+        private void linkChangeWTVNew_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+        }
+
+        private void linkEditParameters_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+        }
+
+        private void linkEditSleepInBed_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+        }
+
+        private void linkEditSleepOutBed_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+        }
+
+        private void linkGraphFile_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+        }
+
+        private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+        }
+
+        private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+        }
+
+        private void linkLabel3_LinkClicked_1(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+        }
+
+        private void linkLabel5_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+        }
+
+        private void linkLabel9_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+        }
+
+        private void linkSleepAwakeningsDetails_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+        }
+
+        private void linkSleepFile_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+        }
+
+        private void LuxColor_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void LuxColorSleeping_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void LuxScale_ValueChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void Main_FormClosed(object sender, FormClosedEventArgs e)
+        {
+        }
+
+        private void Main_FormClosing(object sender, FormClosingEventArgs e)
+        {
+        }
+
+        private void Main_KeyUp(object sender, KeyEventArgs e)
+        {
+        }
+
+        private void Main_Load(object sender, EventArgs e)
+        {
+        }
+
+        private void Main_Resize(object sender, EventArgs e)
+        {
+        }
+
+        private void Main_Shown(object sender, EventArgs e)
+        {
+        }
+
+        private void menuItemCheckForUpdates_click(object sender, EventArgs e)
+        {
+        }
+
+        private void nhanesDataColor_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void numberDaysInActoGram_ValueChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void numericUpDown_Leave(object sender, EventArgs e)
+        {
+        }
+
+        private void optActoGramView_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void optNormalView_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void optPercent_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void optZeros_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void OrganizeComparisonCharts(object sender, EventArgs e)
+        {
+        }
+
+        private void panelDataComparisonGraphs_Resize(object sender, EventArgs e)
+        {
+        }
+
+        private void pictureBox3_MouseLeave(object sender, EventArgs e)
+        {
+        }
+
+        private void pictureBox3_MouseMove(object sender, MouseEventArgs e)
+        {
+        }
+
+        private void pictureLuxInfo_MouseLeave(object sender, EventArgs e)
+        {
+        }
+
+        private void pictureLuxInfo_MouseMove(object sender, MouseEventArgs e)
+        {
+        }
+
+        private void preferencesToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void printSleepLogToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void reintegrateToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void removeTemplateToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void selectAllToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void sendDataToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void showCSVFolderToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void showDownloadFolderToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void SleepPeriodColor_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void SleepScoreColor_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void sleepTimesList_SelectedIndexChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void StepsColor_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void subjectDataColor_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void tabMain_SelectedIndexChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void technicalSupportToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void templateEditorToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void threadingExceptionToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void tmrCheckDevices_Tick(object sender, EventArgs e)
+        {
+        }
+
+        private void toolStripDownload_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void toolStripIdentify_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void toolStripInit_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void toolStripRefresh_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void toolStripRefreshAll_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void txtInclinometerNotes_Enter(object sender, EventArgs e)
+        {
+        }
+
+        private void txtInclinometerNotes_Leave(object sender, EventArgs e)
+        {
+        }
+
+        private void txtNHANESAgeMax_Leave(object sender, EventArgs e)
+        {
+        }
+
+        private void updateFirmwareFromFileToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void viewWelcomeToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void vmColor_Click(object sender, EventArgs e)
+        {
+        }
+    }
+}
