@@ -1,5 +1,8 @@
 using System;
+using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
+using Shawshank;
 
 namespace ShawshankLibrary
 {
@@ -50,6 +53,7 @@ namespace ShawshankLibrary
 
         private void argumentExceptionToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            throw new ArgumentException("Exception testing: an argument exception.");
         }
 
         private void aWCAGDToolStripMenuItem_Click(object sender, EventArgs e)
@@ -282,6 +286,13 @@ namespace ShawshankLibrary
 
         private void copyToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            var text = new System.Text.StringBuilder();
+            for (int r = 0; r < gridDevices.RowsCount; r++)
+            {
+                var values = Enumerable.Range(1, ColumnsInDeviceGrid - 2).Select(c => gridDevices[r, c] == null ? "" : gridDevices[r, c].DisplayText);
+                text.AppendLine(string.Join("\t", values));
+            }
+            Clipboard.SetText(text.ToString());
         }
 
         private void createAGDFromRawAGDToolStripMenuItem_Click(object sender, EventArgs e)
@@ -322,6 +333,8 @@ namespace ShawshankLibrary
 
         private void deviceExceptionToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            // A unit with no open handles: the HID layer throws its IOException.
+            new HIDXpress.HIDXpressDevice().HIDWrite(HIDXpress.NeoParameters.LED_TEST, true);
         }
 
         private void displayactivationToolStripMenuItem_Click(object sender, EventArgs e)
@@ -338,6 +351,7 @@ namespace ShawshankLibrary
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            Close();
         }
 
         private void exportAGDFilesToCSVToolStripMenuItem_Click(object sender, EventArgs e)
@@ -358,6 +372,7 @@ namespace ShawshankLibrary
 
         private void generalExceptionToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            throw new Exception("Exception testing: a general exception.");
         }
 
         private void graphActScale_ValueChanged(object sender, EventArgs e)
@@ -510,10 +525,17 @@ namespace ShawshankLibrary
 
         private void Main_FormClosed(object sender, FormClosedEventArgs e)
         {
+            Properties.Settings.Default.Save();
+            // The device problem window runs its own message loop (StartDeviceChecker): end it too.
+            foreach (DeviceProblemView view in Application.OpenForms.OfType<DeviceProblemView>().ToList())
+                view.BeginInvoke(new Action(Application.ExitThread));
         }
 
         private void Main_FormClosing(object sender, FormClosingEventArgs e)
         {
+            tmrCheckDevices.Stop();
+            if (_deviceDetection != null)
+                _deviceDetection.StopDeviceLoop();
         }
 
         private void Main_KeyUp(object sender, KeyEventArgs e)
@@ -522,14 +544,25 @@ namespace ShawshankLibrary
 
         private void Main_Load(object sender, EventArgs e)
         {
+            _titleOnLoad = Text;
+            InitializeDeviceGrid();
+            foreach (ToolStripMenuItem menu in menuStrip1.Items.OfType<ToolStripMenuItem>())
+            {
+                menu.DropDownOpened += hg;
+                menu.DropDownClosed += hh;
+            }
         }
 
         private void Main_Resize(object sender, EventArgs e)
         {
+            gridDevices.Columns.StretchToFit();
+            gridWearTimeValidation.Columns.StretchToFit();
         }
 
         private void Main_Shown(object sender, EventArgs e)
         {
+            StartDeviceChecker();
+            tmrCheckDevices.Start();
         }
 
         private void menuItemCheckForUpdates_click(object sender, EventArgs e)
@@ -606,6 +639,13 @@ namespace ShawshankLibrary
 
         private void selectAllToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            checkAllDevices = true;
+            gridDevices[0, 0].Value = true;
+            for (int r = 1; r < gridDevices.RowsCount; r++)
+                if (gridDevices[r, 0].Editor.EnableEdit)
+                    gridDevices[r, 0].Value = true;
+            gridDevices.Invalidate();
+            CheckChangedSetDeviceToolItems();
         }
 
         private void sendDataToolStripMenuItem_Click(object sender, EventArgs e)
@@ -654,10 +694,12 @@ namespace ShawshankLibrary
 
         private void threadingExceptionToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            throw new ThreadStateException("Exception testing: a threading exception.");
         }
 
         private void tmrCheckDevices_Tick(object sender, EventArgs e)
         {
+            CheckDevices();
         }
 
         private void toolStripDownload_Click(object sender, EventArgs e)
@@ -666,6 +708,8 @@ namespace ShawshankLibrary
 
         private void toolStripIdentify_Click(object sender, EventArgs e)
         {
+            foreach (Device d in CheckedDevices())
+                _deviceDetection.Identify(d);
         }
 
         private void toolStripInit_Click(object sender, EventArgs e)
@@ -674,10 +718,14 @@ namespace ShawshankLibrary
 
         private void toolStripRefresh_Click(object sender, EventArgs e)
         {
+            foreach (Device d in CheckedDevices())
+                _deviceDetection.Refresh(d);
         }
 
         private void toolStripRefreshAll_Click(object sender, EventArgs e)
         {
+            foreach (Device d in AllDevices())
+                _deviceDetection.Refresh(d);
         }
 
         private void txtInclinometerNotes_Enter(object sender, EventArgs e)

@@ -22,6 +22,14 @@ namespace HIDXpress
             3, 3, 3, 3, 3, 12, 12, 12, 12, 9, 3, 3, 3, 3, 3, 3, 3, 3, 3, 9,
             13, 0, 1, 12, 1, 0, 5, 5, 12, 12, 12, 0, 12, 3, 3, 13, 13, 12 };
 
+        // A new unit's values that are not zero: battery 4000 mV, 30 Hz, firmware "1.0.0".
+        static readonly Dictionary<int, byte[]> factory = new Dictionary<int, byte[]>
+        {
+            { NeoParameters.ADC_BATTERY, new byte[] { HIDXpressType.U16, 0xA0, 0x0F } },
+            { NeoParameters.SAMPLE_RATE, new byte[] { HIDXpressType.U8, 30 } },
+            { NeoParameters.FIRMWARE_VERSION, new byte[] { HIDXpressType.CSTRING, (byte)'1', (byte)'.', (byte)'0', (byte)'.', (byte)'0', 0 } },
+        };
+
         static readonly Dictionary<string, SimulatedUnit> units = new Dictionary<string, SimulatedUnit>();
 
         readonly string path;
@@ -121,6 +129,8 @@ namespace HIDXpress
         {
             if (File.Exists(ParamFile(id)))
                 return File.ReadAllBytes(ParamFile(id));
+            if (factory.ContainsKey(id))
+                return factory[id];
             byte type = types[id];
             if (id == NeoParameters.SERIAL_NUMBER && File.Exists(System.IO.Path.Combine(path, "serial")))
             {

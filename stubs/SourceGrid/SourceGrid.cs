@@ -403,10 +403,13 @@ namespace SourceGrid
             ICell cell = position == null ? null : cells[position.Value.Row][position.Value.Column];
             if (cell == null || e.Button != MouseButtons.Left)
                 return;
-            if (cell is ColumnHeader && EnableSort)
+            if (cell is Cells.ColumnHeader && EnableSort)
                 Sort(position.Value.Column, sortColumn != position.Value.Column || !sortAscending);
             else if (cell is Cells.CheckBox && cell.Editor.EnableEdit)
-                Context(position.Value).Value = !(cell.Value is bool && (bool)cell.Value);
+            {
+                CellContext context = Context(position.Value);
+                context.Value = !(cell.Value is bool && (bool)cell.Value);
+            }
             else if (cell.Editor.EnableEdit && !(cell is Cells.Button || cell is Link))
                 BeginEdit(position.Value);
             cell.Controller.OnClick(Context(position.Value), e);
@@ -451,7 +454,8 @@ namespace SourceGrid
             ICell cell = cells[editing.Row][editing.Column];
             try
             {
-                Context(editing).Value = cell.Editor.ValueFromText(box.Text, cell.ValueType);
+                CellContext context = Context(editing);
+                context.Value = cell.Editor.ValueFromText(box.Text, cell.ValueType);
             }
             catch (FormatException) { }
             Controls.Remove(box);

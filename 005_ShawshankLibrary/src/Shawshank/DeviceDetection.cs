@@ -14,6 +14,7 @@ namespace Shawshank
     public class DeviceDetection
     {
         readonly Dictionary<string, Device> devices = new Dictionary<string, Device>();
+        DeviceStatusDelegate status;
         volatile bool running;
         Thread thread;
 
@@ -23,6 +24,7 @@ namespace Shawshank
         /// <param name="status">Reading a unit failed.</param>
         public void StartDeviceLoop(DeviceDelegate created, DeviceDelegate removed, DeviceDelegate ready, DeviceStatusDelegate status)
         {
+            this.status = status;
             running = true;
             thread = new Thread(() =>
             {
@@ -43,6 +45,33 @@ namespace Shawshank
             running = false;
             if (thread != null && thread != Thread.CurrentThread)
                 thread.Join(5000);
+        }
+
+        /// <summary>Reads a unit's parameters again, off the calling thread; a failure goes to the status callback.</summary>
+        public void Refresh(Device device)
+        {
+            Run(device, device.Refresh);
+        }
+
+        /// <summary>Blinks a unit's LED, off the calling thread; a failure goes to the status callback.</summary>
+        public void Identify(Device device)
+        {
+            Run(device, device.Identify);
+        }
+
+        void Run(Device device, Action action)
+        {
+            ThreadPool.QueueUserWorkItem(o =>
+            {
+                try
+                {
+                    action();
+                }
+                catch (Exception e)
+                {
+                    status(device, e.Message, e);
+                }
+            });
         }
 
         void Poll(DeviceDelegate created, DeviceDelegate removed, DeviceDelegate ready, DeviceStatusDelegate status)
