@@ -211,7 +211,7 @@ namespace ShawshankLibrary {
                 }
                 cmd.CommandText = queryText;
                 using (reader = cmd.ExecuteReader()) {
-                    if (reader.HasRows) {
+                    if (reader.Read()) {
                         currentEpoch = long.Parse(reader[0].ToString());
                     } else {
                         return false;

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using Shawshank;
 using ShawshankLibrary.Controls;
-using ShawshankLibrary.Dialogs;
 using SourceGrid;
 using SourceGrid.Cells;
 using SourceGrid.Cells.Controllers;

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Shawshank
 {
@@ -9,6 +11,79 @@ namespace Shawshank
 
         /// <summary>The initialization template in use, or null.</summary>
         public static InitializeTemplate currentTemplate;
+
+        /// <summary>A window of the day that scoring keeps, on the days its type picks.</summary>
+        public class ScoringFilter
+        {
+            public enum FilterType { AllDays, SpecificDate, Weekdays, Weekends, DayOfTheWeek }
+
+            public bool Use { get; set; }
+            public string Name { get; set; }
+            public FilterType type { get; set; }
+            public DateTime SpecificDate { get; set; }
+            /// <summary>0 is Sunday, as DayOfWeek counts.</summary>
+            public int DayOfTheWeek { get; set; }
+            public DateTime StartTime { get; set; }
+            public DateTime StopTime { get; set; }
+
+            public bool Picks(DateTime day)
+            {
+                switch (type)
+                {
+                    case FilterType.SpecificDate: return day.Date == SpecificDate.Date;
+                    case FilterType.Weekdays: return day.DayOfWeek != DayOfWeek.Saturday && day.DayOfWeek != DayOfWeek.Sunday;
+                    case FilterType.Weekends: return day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday;
+                    case FilterType.DayOfTheWeek: return (int)day.DayOfWeek == DayOfTheWeek;
+                    default: return true;
+                }
+            }
+        }
+
+        /// <summary>The date/time filters of the Data Scoring tab.</summary>
+        public static List<ScoringFilter> ScoringFilters = new List<ScoringFilter>();
+
+        public static bool UseScoringFilters()
+        {
+            return ScoringFilters.Any(f => f.Use);
+        }
+
+        /// <summary>
+        /// The windows (start and stop ticks) of the file that the filters in use keep, cut to the
+        /// file's wear windows when useVerifiedData; none when no filter is in use.
+        /// </summary>
+        public static void GenerateFilterArraysFromAGD(AGDdata agd, bool useVerifiedData, out List<long> starts, out List<long> stops)
+        {
+            starts = new List<long>();
+            stops = new List<long>();
+            if (!UseScoringFilters())
+                return;
+            for (DateTime day = agd.FirstEpoch.Date; day <= agd.LastEpoch.Date; day = day.AddDays(1))
+                foreach (ScoringFilter filter in ScoringFilters.Where(f => f.Use && f.Picks(day)))
+                {
+                    long start = (day + filter.StartTime.TimeOfDay).Ticks, stop = (day + filter.StopTime.TimeOfDay).Ticks;
+                    if (!useVerifiedData)
+                    {
+                        starts.Add(start);
+                        stops.Add(stop);
+                        continue;
+                    }
+                    for (int i = 0; i < agd.wtvStartTicks.Count; i++)
+                        if (agd.wtvStartTicks[i] <= stop && agd.wtvStopTicks[i] >= start)
+                        {
+                            starts.Add(Math.Max(start, agd.wtvStartTicks[i]));
+                            stops.Add(Math.Min(stop, agd.wtvStopTicks[i]));
+                        }
+                }
+        }
+
+        /// <summary>The sample standard deviation; 0 for fewer than two values.</summary>
+        public static double GetStdev(List<double> values)
+        {
+            if (values.Count < 2)
+                return 0;
+            double mean = values.Average();
+            return Math.Sqrt(values.Sum(v => (v - mean) * (v - mean)) / (values.Count - 1));
+        }
 
         /// <summary>The charge left, as a whole percentage, for a battery voltage between 3.4 V (empty) and 4.2 V (full).</summary>
         public static string GetBatteryPercentString(double volts)

@@ -1,0 +1,7 @@
+namespace ShawshankLibrary
+{
+    /// <summary>Statistics scored over one period (an hour, a day, a bout).</summary>
+    public class StatsScored
+    {
+    }
+}
