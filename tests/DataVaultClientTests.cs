@@ -35,6 +35,8 @@ namespace Tests
         {
             if (server != null)
                 server.Dispose();
+            // The next test serves the same address anew: drop the connections kept to this server.
+            System.Net.ServicePointManager.FindServicePoint(new Uri(Service)).CloseConnectionGroup(null);
             Directory.Delete(root, true);
         }
 
