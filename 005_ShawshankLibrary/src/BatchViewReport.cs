@@ -1099,11 +1099,12 @@ namespace ShawshankLibrary
                     endRow = row - 1;
                     //add the daily breakdown at the top
                     row = 2;
-                    // Summary rows are written from row 2, one per slot, in slot order 0 to 6.
+                    // Summary rows are written from row 2, one per slot, in slot order 0 to 6
+                    // (Monday to Sunday); DayNames counts from Sunday.
                     for (int i = 0; i < dayStats.Length; i++)
                     {
                         column = dailyColumn;
-                        ws.Cells[row, column++].Value = DateTimeFormatInfo.CurrentInfo.DayNames[i];
+                        ws.Cells[row, column++].Value = DateTimeFormatInfo.CurrentInfo.DayNames[(i + 1) % 7];
                         // The number written is i + 1, the same 1 to 7 numbering as the per-day
                         // rows.
                         ws.Cells[row, column++].Value = i + 1;

@@ -34,5 +34,27 @@ namespace ShawshankLibrary.Properties {
                 this["InitializationTemplate"] = value;
             }
         }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        public int CutPointSetIndex {
+            get {
+                return ((int)(this["CutPointSetIndex"]));
+            }
+            set {
+                this["CutPointSetIndex"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool EnglishUnits {
+            get {
+                return ((bool)(this["EnglishUnits"]));
+            }
+            set {
+                this["EnglishUnits"] = value;
+            }
+        }
     }
 }

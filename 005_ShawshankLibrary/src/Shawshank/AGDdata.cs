@@ -68,6 +68,23 @@ namespace Shawshank
             }
         }
 
+        /// <summary>The file's epochs in time order.</summary>
+        public List<AGDEpoch> ReadEpochs()
+        {
+            var epochs = new List<AGDEpoch>();
+            using (var connection = Open(Filename))
+            using (var command = new SQLiteCommand("SELECT dataTimestamp, axis1, axis2, axis3, steps, hr, lux, inclineOff, inclineStanding, inclineSitting, inclineLying FROM data ORDER BY dataTimestamp", connection))
+            using (var reader = command.ExecuteReader())
+                while (reader.Read())
+                    epochs.Add(new AGDEpoch
+                    {
+                        Time = new DateTime(reader.GetInt64(0)), Axis1 = reader.GetInt32(1), Axis2 = reader.GetInt32(2), Axis3 = reader.GetInt32(3),
+                        Steps = reader.GetInt32(4), HeartRate = reader.GetInt32(5), Lux = reader.GetInt32(6), InclineOff = reader.GetInt32(7),
+                        InclineStanding = reader.GetInt32(8), InclineSitting = reader.GetInt32(9), InclineLying = reader.GetInt32(10)
+                    });
+            return epochs;
+        }
+
         internal static SQLiteConnection Open(string filename)
         {
             var connection = new SQLiteConnection(new SQLiteConnectionStringBuilder { DataSource = filename, FailIfMissing = true }.ToString());
@@ -113,6 +130,7 @@ namespace Shawshank
         public int InclineStanding { get; set; }
         public int InclineSitting { get; set; }
         public int InclineLying { get; set; }
+        public double VectorMagnitude { get { return Math.Sqrt((double)Axis1 * Axis1 + (double)Axis2 * Axis2 + (double)Axis3 * Axis3); } }
     }
 
     /// <summary>Writes .agd files in the one layout of ../shared/AGD.md.</summary>

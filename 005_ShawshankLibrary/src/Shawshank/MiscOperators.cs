@@ -17,6 +17,13 @@ namespace Shawshank
         {
             public enum FilterType { AllDays, SpecificDate, Weekdays, Weekends, DayOfTheWeek }
 
+            /// <summary>A new filter keeps the whole of every day.</summary>
+            public ScoringFilter()
+            {
+                Name = "Filter";
+                StopTime = DateTime.Today.AddDays(1).AddSeconds(-1);
+            }
+
             public bool Use { get; set; }
             public string Name { get; set; }
             public FilterType type { get; set; }
@@ -37,6 +44,66 @@ namespace Shawshank
                     default: return true;
                 }
             }
+        }
+
+        /// <summary>An intensity band, in counts per minute; Max is int.MaxValue for the last band.</summary>
+        public class CutPoint
+        {
+            public string Name { get; set; }
+            public int Min { get; set; }
+            public int Max { get; set; }
+        }
+
+        /// <summary>Published cut points; VectorMagnitude sets score the vector magnitude, the others axis 1.</summary>
+        public class CutPointSet
+        {
+            public string Name { get; set; }
+            public bool VectorMagnitude { get; set; }
+            public List<CutPoint> CutPoints { get; set; }
+
+            /// <param name="bands">Pairs of band name and lowest counts per minute, in rising order.</param>
+            public CutPointSet(string name, bool vectorMagnitude, params object[] bands)
+            {
+                Name = name;
+                VectorMagnitude = vectorMagnitude;
+                CutPoints = new List<CutPoint>();
+                for (int i = 0; i < bands.Length; i += 2)
+                    CutPoints.Add(new CutPoint { Name = (string)bands[i], Min = (int)bands[i + 1], Max = i + 2 < bands.Length ? (int)bands[i + 3] - 1 : int.MaxValue });
+            }
+
+            /// <summary>The band of a counts-per-minute rate.</summary>
+            public int IndexOf(double countsPerMinute)
+            {
+                int index = 0;
+                while (index + 1 < CutPoints.Count && countsPerMinute >= CutPoints[index + 1].Min)
+                    index++;
+                return index;
+            }
+
+            public override string ToString()
+            {
+                return Name;
+            }
+        }
+
+        /// <summary>The sets that Settings.CutPointSetIndex picks from.</summary>
+        public static List<CutPointSet> CutPointSets = new List<CutPointSet>
+        {
+            new CutPointSet("Freedson Adult (1998)", false, "Sedentary", 0, "Light", 100, "Moderate", 1952, "Vigorous", 5725, "Very Vigorous", 9499),
+            new CutPointSet("Freedson Adult VM (2011)", true, "Light", 0, "Moderate", 2690, "Vigorous", 6167, "Very Vigorous", 9643),
+            new CutPointSet("Evenson Children (2008)", false, "Sedentary", 0, "Light", 101, "Moderate", 2296, "Vigorous", 4012),
+            new CutPointSet("Troiano Adult (2008)", false, "Sedentary", 0, "Light", 100, "Moderate", 2020, "Vigorous", 5999),
+        };
+
+        /// <summary>The statistic columns of the Data Scoring results and report, in AGDStats.Columns order.</summary>
+        public static Dictionary<string, ShawshankLibrary.ColumnShowColumnNumber> DataScoringColumns = StatisticColumns();
+
+        static Dictionary<string, ShawshankLibrary.ColumnShowColumnNumber> StatisticColumns()
+        {
+            var columns = new Dictionary<string, ShawshankLibrary.ColumnShowColumnNumber>();
+            for (int i = 0; i < AGDStats.Columns.GetLength(0); i++)
+                columns.Add(AGDStats.Columns[i, 0], new ShawshankLibrary.ColumnShowColumnNumber(true, i) { Definition = AGDStats.Columns[i, 1] });
+            return columns;
         }
 
         /// <summary>The date/time filters of the Data Scoring tab.</summary>
