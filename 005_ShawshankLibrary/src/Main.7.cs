@@ -23,14 +23,6 @@ namespace ShawshankLibrary
         {
         }
 
-        private void addDirectoryToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void addFilesToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
         private void addNewInBed_Click(object sender, EventArgs e)
         {
         }
@@ -73,10 +65,6 @@ namespace ShawshankLibrary
         }
 
         private void axis3Color_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void btnSaveWTVSettings_Click(object sender, EventArgs e)
         {
         }
 
@@ -156,18 +144,6 @@ namespace ShawshankLibrary
         {
         }
 
-        private void chkWTVFlagEntireDay_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void chkWTVIgnoreWearPeriods_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void chkWTVUseActivityThreshold_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
         private void clinicalReportToolStripMenuItem_Click(object sender, EventArgs e)
         {
         }
@@ -196,14 +172,6 @@ namespace ShawshankLibrary
         {
         }
 
-        private void cmdAddDataSetToWearTimeValidation_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void cmdAddDirectoryToWearTimeValidation_Click(object sender, EventArgs e)
-        {
-        }
-
         private void cmdAutoScoreSleep_Click(object sender, EventArgs e)
         {
         }
@@ -224,14 +192,6 @@ namespace ShawshankLibrary
         {
         }
 
-        private void cmdRemoveDatasetFromWearTimeValidation_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void cmdRestoreSCDefault_Click(object sender, EventArgs e)
-        {
-        }
-
         private void cmdSaveActoGramImage_Click(object sender, EventArgs e)
         {
         }
@@ -240,19 +200,7 @@ namespace ShawshankLibrary
         {
         }
 
-        private void cmdSaveSCDefault_Click(object sender, EventArgs e)
-        {
-        }
-
         private void cmdSaveSleepReport_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void cmdSaveWearTimeValidationToCSV_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void cmdScoreAnalyzeValid_Click(object sender, EventArgs e)
         {
         }
 
@@ -273,10 +221,6 @@ namespace ShawshankLibrary
         }
 
         private void cmdSleepRemoveBed_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void cmdWearTimeValidationResults_Click(object sender, EventArgs e)
         {
         }
 
@@ -383,14 +327,6 @@ namespace ShawshankLibrary
         {
         }
 
-        private void gridWearTimeValidation_DragDrop(object sender, DragEventArgs e)
-        {
-        }
-
-        private void gridWearTimeValidation_DragEnter(object sender, DragEventArgs e)
-        {
-        }
-
         private void gT3XCSVToolStripMenuItem_Click(object sender, EventArgs e)
         {
         }
@@ -463,10 +399,6 @@ namespace ShawshankLibrary
         {
         }
 
-        private void linkChangeWTVNew_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-        }
-
         private void linkEditParameters_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
         }
@@ -488,14 +420,6 @@ namespace ShawshankLibrary
         }
 
         private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-        }
-
-        private void linkLabel3_LinkClicked_1(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-        }
-
-        private void linkLabel5_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
         }
 
@@ -546,6 +470,7 @@ namespace ShawshankLibrary
         {
             _titleOnLoad = Text;
             InitializeDeviceGrid();
+            InitializeWearTimeValidation();
             foreach (ToolStripMenuItem menu in menuStrip1.Items.OfType<ToolStripMenuItem>())
             {
                 menu.DropDownOpened += hg;
@@ -577,10 +502,6 @@ namespace ShawshankLibrary
         {
         }
 
-        private void numericUpDown_Leave(object sender, EventArgs e)
-        {
-        }
-
         private void optActoGramView_CheckedChanged(object sender, EventArgs e)
         {
         }
@@ -589,27 +510,11 @@ namespace ShawshankLibrary
         {
         }
 
-        private void optPercent_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void optZeros_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
         private void OrganizeComparisonCharts(object sender, EventArgs e)
         {
         }
 
         private void panelDataComparisonGraphs_Resize(object sender, EventArgs e)
-        {
-        }
-
-        private void pictureBox3_MouseLeave(object sender, EventArgs e)
-        {
-        }
-
-        private void pictureBox3_MouseMove(object sender, MouseEventArgs e)
         {
         }
 

@@ -110,12 +110,5 @@ namespace ShawshankLibrary
         {
         }
 
-        private void AddFileToGrid(Grid grid, List<string> filenames, AGDdata agd)
-        {
-        }
-
-        private void SaveWTVFilesToSettings()
-        {
-        }
     }
 }

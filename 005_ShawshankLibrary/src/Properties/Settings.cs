@@ -56,5 +56,27 @@ namespace ShawshankLibrary.Properties {
                 this["EnglishUnits"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string WearTimeValidationFiles {
+            get {
+                return ((string)(this["WearTimeValidationFiles"]));
+            }
+            set {
+                this["WearTimeValidationFiles"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string WearTimeValidationCriteria {
+            get {
+                return ((string)(this["WearTimeValidationCriteria"]));
+            }
+            set {
+                this["WearTimeValidationCriteria"] = value;
+            }
+        }
     }
 }
