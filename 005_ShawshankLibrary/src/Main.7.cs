@@ -11,9 +11,6 @@ namespace ShawshankLibrary
     /// </summary>
     public partial class Main : Form
     {
-        private void aboutActiLifeToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
 
         private void ActivityColorSleep_Click(object sender, EventArgs e)
         {
@@ -259,10 +256,6 @@ namespace ShawshankLibrary
         {
         }
 
-        private void deactivateToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
         private void deleteAllSleepPeriods_Click(object sender, EventArgs e)
         {
         }
@@ -279,10 +272,6 @@ namespace ShawshankLibrary
         {
             // A unit with no open handles: the HID layer throws its IOException.
             new HIDXpress.HIDXpressDevice().HIDWrite(HIDXpress.NeoParameters.LED_TEST, true);
-        }
-
-        private void displayactivationToolStripMenuItem_Click(object sender, EventArgs e)
-        {
         }
 
         private void dualPanel_Resize(object sender, EventArgs e)
@@ -332,26 +321,6 @@ namespace ShawshankLibrary
         }
 
         private void HRColor_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void imgNotPro1_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void imgNotPro3_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void imgNotPro4_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void imgNotPro_MouseLeave(object sender, EventArgs e)
-        {
-        }
-
-        private void imgNotPro_MouseMove(object sender, MouseEventArgs e)
         {
         }
 
@@ -419,10 +388,6 @@ namespace ShawshankLibrary
         {
         }
 
-        private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-        }
-
         private void linkLabel9_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
         }
@@ -449,6 +414,8 @@ namespace ShawshankLibrary
 
         private void Main_FormClosed(object sender, FormClosedEventArgs e)
         {
+            if (World.Metrics != null)
+                World.Metrics.Save();
             Properties.Settings.Default.Save();
             // The device problem window runs its own message loop (StartDeviceChecker): end it too.
             foreach (DeviceProblemView view in Application.OpenForms.OfType<DeviceProblemView>().ToList())
@@ -488,10 +455,7 @@ namespace ShawshankLibrary
         {
             StartDeviceChecker();
             tmrCheckDevices.Start();
-        }
-
-        private void menuItemCheckForUpdates_click(object sender, EventArgs e)
-        {
+            WaitForLicenceCheck();
         }
 
         private void nhanesDataColor_Click(object sender, EventArgs e)
@@ -553,10 +517,6 @@ namespace ShawshankLibrary
             CheckChangedSetDeviceToolItems();
         }
 
-        private void sendDataToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
         private void showCSVFolderToolStripMenuItem_Click(object sender, EventArgs e)
         {
         }
@@ -582,14 +542,6 @@ namespace ShawshankLibrary
         }
 
         private void subjectDataColor_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void tabMain_SelectedIndexChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void technicalSupportToolStripMenuItem_Click(object sender, EventArgs e)
         {
         }
 
@@ -646,10 +598,6 @@ namespace ShawshankLibrary
         }
 
         private void updateFirmwareFromFileToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void viewWelcomeToolStripMenuItem_Click(object sender, EventArgs e)
         {
         }
 

@@ -78,5 +78,71 @@ namespace ShawshankLibrary.Properties {
                 this["WearTimeValidationCriteria"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string ProductKey {
+            get {
+                return ((string)(this["ProductKey"]));
+            }
+            set {
+                this["ProductKey"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://support.thebranoren.com/")]
+        public string SupportAddress {
+            get {
+                return ((string)(this["SupportAddress"]));
+            }
+            set {
+                this["SupportAddress"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        public int DeviceCountLifeTime {
+            get {
+                return ((int)(this["DeviceCountLifeTime"]));
+            }
+            set {
+                this["DeviceCountLifeTime"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        public int DeviceCountHIDLifeTime {
+            get {
+                return ((int)(this["DeviceCountHIDLifeTime"]));
+            }
+            set {
+                this["DeviceCountHIDLifeTime"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        public int DeviceCountUSBXpressLifeTime {
+            get {
+                return ((int)(this["DeviceCountUSBXpressLifeTime"]));
+            }
+            set {
+                this["DeviceCountUSBXpressLifeTime"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        public int DeviceErrors {
+            get {
+                return ((int)(this["DeviceErrors"]));
+            }
+            set {
+                this["DeviceErrors"] = value;
+            }
+        }
     }
 }
