@@ -11,7 +11,9 @@ namespace ShawshankLibrary
         public FeatureToggle()
         {
             Features = new List<string>();
-            var client = new ActiLifeWebServicesSoapClient();
+            ActiLifeWebServicesSoapClient client;
+            lock (ProtectionInterface.ClientLock)
+                client = new ActiLifeWebServicesSoapClient();
             try
             {
                 string[] features = client.FeatureToggleList(new FeatureToggleListRequest(ProtectionInterface.ProductKey)).features;

@@ -364,10 +364,6 @@ namespace ShawshankLibrary
         {
         }
 
-        private void linkChangeTemplate_LinkClicked(object sender, EventArgs e)
-        {
-        }
-
         private void linkEditParameters_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
         }
@@ -438,6 +434,7 @@ namespace ShawshankLibrary
             _titleOnLoad = Text;
             InitializeDeviceGrid();
             InitializeWearTimeValidation();
+            InitializeDeviceCommands();
             foreach (ToolStripMenuItem menu in menuStrip1.Items.OfType<ToolStripMenuItem>())
             {
                 menu.DropDownOpened += hg;
@@ -490,19 +487,11 @@ namespace ShawshankLibrary
         {
         }
 
-        private void preferencesToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
         private void printSleepLogToolStripMenuItem_Click(object sender, EventArgs e)
         {
         }
 
         private void reintegrateToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void removeTemplateToolStripMenuItem_Click(object sender, EventArgs e)
         {
         }
 
@@ -515,14 +504,6 @@ namespace ShawshankLibrary
                     gridDevices[r, 0].Value = true;
             gridDevices.Invalidate();
             CheckChangedSetDeviceToolItems();
-        }
-
-        private void showCSVFolderToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void showDownloadFolderToolStripMenuItem_Click(object sender, EventArgs e)
-        {
         }
 
         private void SleepPeriodColor_Click(object sender, EventArgs e)
@@ -545,10 +526,6 @@ namespace ShawshankLibrary
         {
         }
 
-        private void templateEditorToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
         private void threadingExceptionToolStripMenuItem_Click(object sender, EventArgs e)
         {
             throw new ThreadStateException("Exception testing: a threading exception.");
@@ -559,18 +536,10 @@ namespace ShawshankLibrary
             CheckDevices();
         }
 
-        private void toolStripDownload_Click(object sender, EventArgs e)
-        {
-        }
-
         private void toolStripIdentify_Click(object sender, EventArgs e)
         {
             foreach (Device d in CheckedDevices())
                 _deviceDetection.Identify(d);
-        }
-
-        private void toolStripInit_Click(object sender, EventArgs e)
-        {
         }
 
         private void toolStripRefresh_Click(object sender, EventArgs e)
@@ -594,10 +563,6 @@ namespace ShawshankLibrary
         }
 
         private void txtNHANESAgeMax_Leave(object sender, EventArgs e)
-        {
-        }
-
-        private void updateFirmwareFromFileToolStripMenuItem_Click(object sender, EventArgs e)
         {
         }
 

@@ -97,17 +97,9 @@ namespace ShawshankLibrary
             return "Mode #" + mode.ModeNumber + ": " + string.Join(", ", parts);
         }
 
-        private void btnMoreInfo_Click(object sender, EventArgs e)
-        {
-        }
-
         private string CreateClinicalReport(string filename, bool silent)
         {
             return "";
-        }
-
-        private void SetTemplateText()
-        {
         }
 
     }

@@ -21,6 +21,9 @@ namespace ShawshankLibrary
 
         public ProductKeyStatus Status { get; private set; }
 
+        /// <summary>Mono's WCF reads the client configuration unsafely across threads: clients are made one at a time.</summary>
+        internal static readonly object ClientLock = new object();
+
         /// <summary>The service's last answer, or why there was none.</summary>
         public string LastAnswer { get; private set; }
 
@@ -38,7 +41,9 @@ namespace ShawshankLibrary
         /// <summary>Runs a call on a new client; null (and LastAnswer says why) when the service does not answer.</summary>
         private Response? Call(Func<ActiLifeWebServicesSoapClient, Response> call)
         {
-            var client = new ActiLifeWebServicesSoapClient();
+            ActiLifeWebServicesSoapClient client;
+            lock (ClientLock)
+                client = new ActiLifeWebServicesSoapClient();
             try
             {
                 Response answer = call(client);

@@ -9,7 +9,9 @@ namespace ShawshankLibrary
     {
         public static string Check(Version current)
         {
-            var client = new ActiLifeVersionServiceSoapClient();
+            ActiLifeVersionServiceSoapClient client;
+            lock (ProtectionInterface.ClientLock)
+                client = new ActiLifeVersionServiceSoapClient();
             try
             {
                 ServiceData latest = client.Latest(ProtectionInterface.ProductKey);

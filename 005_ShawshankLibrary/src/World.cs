@@ -32,7 +32,7 @@ namespace ShawshankLibrary
         /// <summary>
         /// Blacklist object
         /// </summary>
-        public static Blacklist Blacklist = new Blacklist(false);
+        public static Blacklist Blacklist = new Blacklist(true);
 
         /// <summary>
         /// initializer for the world singleton

@@ -1,7 +1,9 @@
 // Stand-in for a plugged HID unit (a device this machine does not have). Each unit is a folder
 // under $HIDXPRESS_UNITS (default /tmp/hidxpress-units): "serial" holds its serial number,
 // "volume/" is its storage volume, and "params/<id>" the values it keeps (type byte, then payload).
-// Plug a unit by making its folder, unplug it by removing the folder.
+// Plug a unit by making its folder, unplug it by removing the folder. Its recorded streams are
+// volume/activity.bin, lux.bin and battery.bin; a firmware image named by DEVICE_FIRMWARE_UPDATE is
+// taken from the volume when its CRC matches DEVICE_FIRMWARE_UPDATE_CRC.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -117,11 +119,27 @@ namespace HIDXpress
                 return HIDXpressResult.BAD_CRC;
             if (type != types[id])
                 return HIDXpressResult.WRONG_TYPE;
+            if (id == NeoParameters.DEVICE_FIRMWARE_UPDATE)
+                return TakeFirmware(Encoding.ASCII.GetString(value, 1, value.Length - 2));
             if (type != HIDXpressType.NULL)
             {
                 Directory.CreateDirectory(System.IO.Path.Combine(path, "params"));
                 File.WriteAllBytes(ParamFile(id), value);
             }
+            return HIDXpressResult.OK;
+        }
+
+        // A firmware image named on the volume replaces the firmware when its CRC is the one
+        // written to DEVICE_FIRMWARE_UPDATE_CRC; its name without extension becomes the version.
+        byte TakeFirmware(string name)
+        {
+            string image = System.IO.Path.Combine(path, "volume", name);
+            byte[] expected = Value(NeoParameters.DEVICE_FIRMWARE_UPDATE_CRC);
+            if (!File.Exists(image) || crc.ComputeChecksum(File.ReadAllBytes(image)) != expected[1] + expected[2] * 256)
+                return HIDXpressResult.BAD_CRC;
+            string version = System.IO.Path.GetFileNameWithoutExtension(name);
+            Directory.CreateDirectory(System.IO.Path.Combine(path, "params"));
+            File.WriteAllBytes(ParamFile(NeoParameters.FIRMWARE_VERSION), new[] { HIDXpressType.CSTRING }.Concat(Encoding.ASCII.GetBytes(version)).Concat(new byte[1]).ToArray());
             return HIDXpressResult.OK;
         }
 

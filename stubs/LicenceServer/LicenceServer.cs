@@ -1,11 +1,15 @@
-// Stand-in for the maker's licence web service and update service, on this machine. The licence
+// Stand-in for the maker's licence web service, update service and blacklist service, on this machine. The licence
 // service refuses every licence call (no key is ever valid here), answers vault access disabled,
 // an empty feature list and "not blacklisted", and appends each SendMeta payload to a file. The
-// update service answers from a file of releases, one "version<TAB>release notes" line each.
+// update service answers from a file of releases, one "version<TAB>release notes" line each; the
+// blacklist service serves the blocked units of a file it is given (an .abl: XmlSerializer of
+// BlacklistDevice[]), none when there is no such file.
 using System;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
+using System.Xml.Serialization;
+using ShawshankLibrary.ActiLifeBlackListService;
 using ShawshankLibrary.ActiLifeVersionService;
 using ShawshankLibrary.ActiLifeWebServicesV4;
 
@@ -69,13 +73,38 @@ namespace LicenceServer
         public FileCacheDetails[] CacheInfo() { return new FileCacheDetails[0]; }
     }
 
-    /// <summary>Both services on one address: base/ActiLifeWebServices and base/ActiLifeVersion.</summary>
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
+    public class BlacklistService : BlacklistSoap
+    {
+        readonly string blacklistFile;
+
+        public BlacklistService(string blacklistFile)
+        {
+            this.blacklistFile = blacklistFile;
+        }
+
+        public BlacklistDevice[] Blocked()
+        {
+            if (blacklistFile == null || !File.Exists(blacklistFile))
+                return new BlacklistDevice[0];
+            using (FileStream file = File.OpenRead(blacklistFile))
+                return (BlacklistDevice[])new XmlSerializer(typeof(BlacklistDevice[])).Deserialize(file);
+        }
+
+        public BlacklistDevice[] OnlyActive() { return Blocked(); }
+        public string LastUpdated() { return blacklistFile != null && File.Exists(blacklistFile) ? File.GetLastWriteTimeUtc(blacklistFile).ToString("o") : ""; }
+    }
+
+    /// <summary>The services on one address: base/ActiLifeWebServices, base/ActiLifeVersion and base/Blacklist.</summary>
     public class LicenceServer : IDisposable
     {
-        readonly ServiceHost licence, version;
+        readonly ServiceHost licence, version, blacklist;
 
-        public LicenceServer(string metaFile, string releasesFile, string baseAddress = "http://127.0.0.1:8741/")
+        public LicenceServer(string metaFile, string releasesFile, string baseAddress = "http://127.0.0.1:8741/", string blacklistFile = null)
         {
+            blacklist = new ServiceHost(new BlacklistService(blacklistFile), new Uri(baseAddress + "Blacklist"));
+            blacklist.AddServiceEndpoint(typeof(BlacklistSoap), new BasicHttpBinding(), "");
+            blacklist.Open();
             licence = new ServiceHost(new LicenceService(metaFile), new Uri(baseAddress + "ActiLifeWebServices"));
             licence.AddServiceEndpoint(typeof(ActiLifeWebServicesSoap), new BasicHttpBinding(), "");
             version = new ServiceHost(new VersionService(releasesFile), new Uri(baseAddress + "ActiLifeVersion"));
@@ -88,13 +117,14 @@ namespace LicenceServer
         {
             licence.Close();
             version.Close();
+            blacklist.Close();
         }
 
         public static void Main(string[] args)
         {
-            using (new LicenceServer(args[0], args[1]))
+            using (new LicenceServer(args[0], args[1], "http://127.0.0.1:8741/", args.Length > 2 ? args[2] : null))
             {
-                Console.WriteLine("Licence and update services on http://127.0.0.1:8741/; Enter stops them.");
+                Console.WriteLine("Licence, update and blacklist services on http://127.0.0.1:8741/; Enter stops them.");
                 Console.ReadLine();
             }
         }

@@ -144,5 +144,49 @@ namespace ShawshankLibrary.Properties {
                 this["DeviceErrors"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string DownloadFolder {
+            get {
+                return ((string)(this["DownloadFolder"]));
+            }
+            set {
+                this["DownloadFolder"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string CSVFolder {
+            get {
+                return ((string)(this["CSVFolder"]));
+            }
+            set {
+                this["CSVFolder"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("3")]
+        public int GT3XPlusDownloadAxis {
+            get {
+                return ((int)(this["GT3XPlusDownloadAxis"]));
+            }
+            set {
+                this["GT3XPlusDownloadAxis"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("60")]
+        public int DownloadEpochLength {
+            get {
+                return ((int)(this["DownloadEpochLength"]));
+            }
+            set {
+                this["DownloadEpochLength"] = value;
+            }
+        }
     }
 }

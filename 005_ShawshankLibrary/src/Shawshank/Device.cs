@@ -7,7 +7,7 @@ namespace Shawshank
     /// <summary>
     /// One plugged unit, read over its HID link: what the device grid shows and what the commands use.
     /// </summary>
-    public class Device
+    public partial class Device
     {
         static readonly string[] stateNames = { "Idle", "Initialized", "Recording", "Stopped" };
 

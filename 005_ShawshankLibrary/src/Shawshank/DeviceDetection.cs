@@ -59,7 +59,7 @@ namespace Shawshank
             Run(device, device.Identify);
         }
 
-        void Run(Device device, Action action)
+        public void Run(Device device, Action action)
         {
             ThreadPool.QueueUserWorkItem(o =>
             {
@@ -93,6 +93,7 @@ namespace Shawshank
                 try
                 {
                     device.Refresh();
+                    ShawshankLibrary.World.Blacklist.Mark(device);
                     ready(device);
                 }
                 catch (Exception e)
