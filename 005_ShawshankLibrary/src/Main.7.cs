@@ -32,25 +32,9 @@ namespace ShawshankLibrary
         {
         }
 
-        private void aGDMatlabToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void aGDPreviewToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
         private void argumentExceptionToolStripMenuItem_Click(object sender, EventArgs e)
         {
             throw new ArgumentException("Exception testing: an argument exception.");
-        }
-
-        private void aWCAGDToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void aWFAGDToolStripMenuItem_Click(object sender, EventArgs e)
-        {
         }
 
         private void axis1Color_Click(object sender, EventArgs e)
@@ -138,10 +122,6 @@ namespace ShawshankLibrary
         }
 
         private void chkSleepShowLux_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void clinicalReportToolStripMenuItem_Click(object sender, EventArgs e)
         {
         }
 
@@ -236,22 +216,6 @@ namespace ShawshankLibrary
             Clipboard.SetText(text.ToString());
         }
 
-        private void createAGDFromRawAGDToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void createAGDFromRawCSVToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void createAGDFromRawDATToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void createAGDFromRawGT3XToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
         private void CutPointColor_Click(object sender, EventArgs e)
         {
         }
@@ -287,18 +251,6 @@ namespace ShawshankLibrary
             Close();
         }
 
-        private void exportAGDFilesToCSVToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void exportAGDFilesToDataTableCSVToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void ExportAGDtoDATToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
         private void finishedEnteringBedTimes_Click(object sender, EventArgs e)
         {
         }
@@ -316,15 +268,7 @@ namespace ShawshankLibrary
         {
         }
 
-        private void gT3XCSVToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
         private void HRColor_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void importDATFilesToAGDToolStripMenuItem1_Click(object sender, EventArgs e)
         {
         }
 
@@ -488,10 +432,6 @@ namespace ShawshankLibrary
         }
 
         private void printSleepLogToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void reintegrateToolStripMenuItem_Click(object sender, EventArgs e)
         {
         }
 

@@ -97,10 +97,5 @@ namespace ShawshankLibrary
             return "Mode #" + mode.ModeNumber + ": " + string.Join(", ", parts);
         }
 
-        private string CreateClinicalReport(string filename, bool silent)
-        {
-            return "";
-        }
-
     }
 }

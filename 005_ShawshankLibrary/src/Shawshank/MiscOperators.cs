@@ -164,8 +164,28 @@ namespace Shawshank
             return (span.Days > 0 ? span.Days + (span.Days == 1 ? " day " : " days ") : "") + span.ToString(@"hh\:mm\:ss");
         }
 
+        /// <summary>The AGD File Viewer: the file's settings and a read-only grid of its data.</summary>
         public static void OpenAGDViewerByFilename(string filename, int top, int left)
         {
+            var agd = new AGDdata(filename);
+            var form = new System.Windows.Forms.Form { Text = "AGD File Viewer: " + System.IO.Path.GetFileName(filename), Top = top + 30, Left = left + 30, Width = 760, Height = 520,
+                StartPosition = System.Windows.Forms.FormStartPosition.Manual };
+            var grid = new System.Windows.Forms.DataGridView { Dock = System.Windows.Forms.DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false };
+            grid.Columns.Add("time", "Date/Time");
+            foreach (string column in FileConversions.DataColumns)
+                grid.Columns.Add(column, column);
+            if (agd.ValidFile)
+                foreach (AGDEpoch e in agd.ReadEpochs())
+                    grid.Rows.Add(new object[] { e.Time.ToString("G"), e.Axis1, e.Axis2, e.Axis3, e.Steps, e.HeartRate, e.Lux, e.InclineOff, e.InclineStanding, e.InclineSitting, e.InclineLying });
+            form.Controls.Add(grid);
+            form.Controls.Add(new System.Windows.Forms.Label
+            {
+                Dock = System.Windows.Forms.DockStyle.Top, Height = 40,
+                Text = agd.ValidFile ? "Subject: " + agd.SubjectName + "   Serial: " + agd.SerialNumber + "   Epoch: " + agd.EpochLengthInSeconds + " s   Axes: " + agd.AxisCount +
+                                       "\r\n" + agd.FirstEpoch.ToString("g") + " - " + agd.LastEpoch.ToString("g")
+                                     : "Not a valid .agd file."
+            });
+            form.Show();
         }
     }
 }
