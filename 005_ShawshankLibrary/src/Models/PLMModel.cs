@@ -29,6 +29,12 @@ namespace ShawshankLibrary.Models
         private List<PLMSleepPeriodStats> rightLegStats;
         private string notes;
 
+        /// <summary>The notes given with the analysis, for the report.</summary>
+        public string Notes
+        {
+            get { return notes; }
+        }
+
         private List<PLMSleepPeriod> _periods;
 
         private PLMModel() { }
@@ -48,9 +54,9 @@ namespace ShawshankLibrary.Models
             try
             {
                 // Whole-year age from the elapsed ticks since birth; ticks on their own count from
-                // year 1, so 30.5 years elapsed gives Year 31, minus 1 is 30. A null left record
-                // or a birth date after the first epoch throws and falls back to 0.
-                this.Age = new DateTime(leftAGD.FirstEpoch.Subtract(DOB).Ticks).Year - 1;
+                // year 1, so 30.5 years elapsed gives Year 31, minus 1 is 30. The leg recorded
+                // (left, else right) gives the date; a birth date after it falls back to 0.
+                this.Age = new DateTime((leftAGD ?? rightAGD).FirstEpoch.Subtract(DOB).Ticks).Year - 1;
             }
             catch
             {
@@ -129,6 +135,7 @@ namespace ShawshankLibrary.Models
 
                 this._periods.Add(period);
             }
+            this.AveragePLMI = this._periods.Count > 0 ? this._periods.Average(p => p.BothLimbs.PLMPerHour) : 0;
         }
 
         public string GenerateHTMLReport()
