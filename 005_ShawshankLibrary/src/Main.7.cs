@@ -379,6 +379,7 @@ namespace ShawshankLibrary
             InitializeDeviceGrid();
             InitializeWearTimeValidation();
             InitializeDeviceCommands();
+            _vaultHandler = new DataVault.DataVaultHandler(vaultTabControl1.Model);
             foreach (ToolStripMenuItem menu in menuStrip1.Items.OfType<ToolStripMenuItem>())
             {
                 menu.DropDownOpened += hg;

@@ -14,6 +14,7 @@ using SourceGrid.Cells.Editors;
 using SourceGrid.Cells.Views;
 
 using Shawshank;
+using ShawshankLibrary.DataVault;
 
 namespace ShawshankLibrary
 {

@@ -21,7 +21,7 @@ namespace ShawshankLibrary
 
         public ProductKeyStatus Status { get; private set; }
 
-        /// <summary>Mono's WCF reads the client configuration unsafely across threads: clients are made one at a time.</summary>
+        /// <summary>Mono's WCF is unsafe across threads: the program's service clients are made, and the licence service asked, one at a time.</summary>
         internal static readonly object ClientLock = new object();
 
         /// <summary>The service's last answer, or why there was none.</summary>
@@ -41,21 +41,22 @@ namespace ShawshankLibrary
         /// <summary>Runs a call on a new client; null (and LastAnswer says why) when the service does not answer.</summary>
         private Response? Call(Func<ActiLifeWebServicesSoapClient, Response> call)
         {
-            ActiLifeWebServicesSoapClient client;
             lock (ClientLock)
-                client = new ActiLifeWebServicesSoapClient();
-            try
             {
-                Response answer = call(client);
-                LastAnswer = answer.ToString();
-                client.Close();
-                return answer;
-            }
-            catch (Exception e) when (e is CommunicationException || e is TimeoutException || e is InvalidOperationException)
-            {
-                LastAnswer = "No answer: " + e.Message;
-                client.Abort();
-                return null;
+                var client = new ActiLifeWebServicesSoapClient();
+                try
+                {
+                    Response answer = call(client);
+                    LastAnswer = answer.ToString();
+                    client.Close();
+                    return answer;
+                }
+                catch (Exception e) when (e is CommunicationException || e is TimeoutException || e is InvalidOperationException)
+                {
+                    LastAnswer = "No answer: " + e.Message;
+                    client.Abort();
+                    return null;
+                }
             }
         }
 

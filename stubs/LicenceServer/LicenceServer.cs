@@ -29,15 +29,15 @@ namespace LicenceServer
 
         public ValidateSerialNumberResponse ValidateSerialNumber(ValidateSerialNumberRequest request) { return new ValidateSerialNumberResponse { ValidateSerialNumberResult = Refused }; }
         public BlacklistCheckResponse BlacklistCheck(BlacklistCheckRequest request) { return new BlacklistCheckResponse { BlacklistCheckResult = Response.NotBlacklisted }; }
-        public GetRegistrationInfoResponse GetRegistrationInfo(GetRegistrationInfoRequest request) { return new GetRegistrationInfoResponse { GetRegistrationInfoResult = Refused }; }
+        public GetRegistrationInfoResponse GetRegistrationInfo(GetRegistrationInfoRequest request) { return new GetRegistrationInfoResponse { GetRegistrationInfoResult = Refused, registrationInfo = "" }; }
         public SeatCheckResponse SeatCheck(SeatCheckRequest request) { return new SeatCheckResponse { SeatCheckResult = Refused }; }
         public RegistrationCheckExistResponse RegistrationCheckExist(RegistrationCheckExistRequest request) { return new RegistrationCheckExistResponse { RegistrationCheckExistResult = Refused }; }
         public RegisterResponse Register(RegisterRequest request) { return new RegisterResponse { RegisterResult = Refused }; }
         public DecreaseSeatResponse DecreaseSeat(DecreaseSeatRequest request) { return new DecreaseSeatResponse { DecreaseSeatResult = Refused }; }
         public IncreaseSeatResponse IncreaseSeat(IncreaseSeatRequest request) { return new IncreaseSeatResponse { IncreaseSeatResult = Refused }; }
-        public ProductKeyToGUIDResponse ProductKeyToGUID(ProductKeyToGUIDRequest request) { return new ProductKeyToGUIDResponse { ProductKeyToGUIDResult = Refused }; }
+        public ProductKeyToGUIDResponse ProductKeyToGUID(ProductKeyToGUIDRequest request) { return new ProductKeyToGUIDResponse { ProductKeyToGUIDResult = Refused, clientGuid = "" }; }
         public VaultSetupCompleteResponse VaultSetupComplete(VaultSetupCompleteRequest request) { return new VaultSetupCompleteResponse { VaultSetupCompleteResult = Response.VaultSetupIsNotCompleted }; }
-        public GetVaultGroupInfoResponse GetVaultGroupInfo(GetVaultGroupInfoRequest request) { return new GetVaultGroupInfoResponse { GetVaultGroupInfoResult = Response.VaultAccessDisabled }; }
+        public GetVaultGroupInfoResponse GetVaultGroupInfo(GetVaultGroupInfoRequest request) { return new GetVaultGroupInfoResponse { GetVaultGroupInfoResult = Response.VaultAccessDisabled, groupName = "" }; }
         public FeatureToggleListResponse FeatureToggleList(FeatureToggleListRequest request) { return new FeatureToggleListResponse { FeatureToggleListResult = Response.Success, features = new string[0] }; }
 
         public SendMetaResponse SendMeta(SendMetaRequest request)

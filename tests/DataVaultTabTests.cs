@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DataVaultClient;
+using DataVaultServer;
+using ShawshankLibrary.DataVault;
+using ShawshankLibrary.Models.DataVault;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The Data Vault tab's handler: shut by the refusing licence service, then opened by the test's own call against the vault stand-in.</summary>
+    public class DataVaultTabTests : IDisposable
+    {
+        const string Service = "http://127.0.0.1:8747/DataVaultService", Store = "http://127.0.0.1:8738/store/";
+        readonly string root = Path.Combine(Path.GetTempPath(), "vaulttab-" + Guid.NewGuid().ToString("N"));
+        readonly string meta = Path.GetTempFileName(), releases = Path.GetTempFileName();
+        readonly LicenceServer.LicenceServer licence;
+        readonly VaultServer vault;
+        readonly VaultInterfaceModel model = new VaultInterfaceModel();
+        readonly List<IVaultRecord> listed = new List<IVaultRecord>(), unqueued = new List<IVaultRecord>();
+        readonly List<Exception> errors = new List<Exception>();
+
+        public DataVaultTabTests()
+        {
+            licence = new LicenceServer.LicenceServer(meta, releases, "http://127.0.0.1:8751/");
+            vault = new VaultServer(Path.Combine(root, "server"), Service, Store, 1L << 30, 1L << 31);
+            Directory.CreateDirectory(Path.Combine(root, "server", "groups", "lab"));
+            new Client("lab").SetupVault();
+            model.FolderChanged += (f, trail) => { lock (listed) listed.Clear(); return VaultEventResponse.Successful; };
+            model.RecordsAddedToVault += records => { lock (listed) listed.AddRange(records); return VaultEventResponse.Successful; };
+            model.RecordsRemovedFromQueue += records => { lock (unqueued) unqueued.AddRange(records); return VaultEventResponse.Successful; };
+            model.ExceptionOccurred += (e, report) => errors.Add(e);
+        }
+
+        public void Dispose()
+        {
+            vault.Dispose();
+            licence.Dispose();
+            System.Net.ServicePointManager.FindServicePoint(new Uri(Service)).CloseConnectionGroup(null);
+            Directory.Delete(root, true);
+            File.Delete(meta);
+            File.Delete(releases);
+        }
+
+        IVaultRecord Listed(string name)
+        {
+            lock (listed)
+                return listed.SingleOrDefault(r => r.Name == name);
+        }
+
+        [Fact]
+        public void TheRefusingLicenceKeepsTheVaultShutAndAMemberWorksBehindIt()
+        {
+            var handler = new DataVaultHandler(model);
+            Units.WaitFor(() => model.Membership == VaultMembershipStatus.None);
+            Assert.False(model.OnListFoldersForTreeView().Success);
+
+            handler.Open("lab", VaultMembershipStatus.Paid);
+            Assert.True(model.OnNewFolderRequested("Data").Success);
+            Assert.False(model.OnNewFolderRequested("Data").Success);
+            Assert.IsType<VaultFolderNameCollisionException>(errors.Single());
+            Assert.True(model.OnChangeFolderRequested(Listed("Data")).Success);
+
+            string local = Path.Combine(root, "night.agd");
+            byte[] bytes = Enumerable.Range(0, 70000).Select(i => (byte)(i * 7)).ToArray();
+            File.WriteAllBytes(local, bytes);
+            model.OnAddRecordsToQueueFromUI(new List<IVaultRecord> { new SimpleVaultFile(new FileInfo(local)) });
+            Units.WaitFor(() => { lock (unqueued) return unqueued.Count == 1; });
+            Assert.Equal("Uploaded", unqueued[0].Status);
+            Assert.NotNull(Listed("night.agd"));
+            Assert.Equal(1, model.VaultPlanTotalFiles);
+
+            string downloads = Path.Combine(root, "downloads");
+            Directory.CreateDirectory(downloads);
+            model.OnDownloadRecordFromUI(Listed("night.agd"), Path.Combine(downloads, "night.agd"));
+            Units.WaitFor(() => File.Exists(Path.Combine(downloads, "night.agd")) && new FileInfo(Path.Combine(downloads, "night.agd")).Length == bytes.Length);
+            Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(downloads, "night.agd")));
+
+            Assert.True(model.OnRenameRecordRequested(Listed("night.agd"), "night1.agd").Success);
+            Assert.NotNull(Listed("night1.agd"));
+            Assert.True(model.OnRemoveRecordInVaultFromUI(Listed("night1.agd")).Success);
+            Assert.True(model.OnChangeFolderRequested(model.CurrentFolder).Success);
+            Assert.Null(Listed("night1.agd"));
+        }
+    }
+}
