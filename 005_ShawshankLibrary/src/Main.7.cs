@@ -53,10 +53,6 @@ namespace ShawshankLibrary
         {
         }
 
-        private void chkDataComparisonApplyFilter_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
         private void chkGraphAxis1_CheckedChanged(object sender, EventArgs e)
         {
         }
@@ -125,22 +121,6 @@ namespace ShawshankLibrary
         {
         }
 
-        private void cmbNHANESAge_SelectedIndexChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void cmbNHANESBMI_SelectedIndexChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void cmbNHANESHeight_SelectedIndexChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void cmbNHANESWeight_SelectedIndexChanged(object sender, EventArgs e)
-        {
-        }
-
         private void cmbSleepScoreFormula_DropDown(object sender, EventArgs e)
         {
         }
@@ -153,19 +133,7 @@ namespace ShawshankLibrary
         {
         }
 
-        private void cmdDataComparisonCalculate_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void cmdDataComparisonExport_Click(object sender, EventArgs e)
-        {
-        }
-
         private void cmdExportGraphPDF_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void cmdNHANESEditFiles_Click(object sender, EventArgs e)
         {
         }
 
@@ -198,10 +166,6 @@ namespace ShawshankLibrary
         }
 
         private void cmdSleepRemoveBed_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void comboNHANESGender_SelectedIndexChanged(object sender, EventArgs e)
         {
         }
 
@@ -296,10 +260,6 @@ namespace ShawshankLibrary
         {
         }
 
-        private void lblInsufficientData_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-        }
-
         private void lblSleepLux_MouseLeave(object sender, EventArgs e)
         {
         }
@@ -321,10 +281,6 @@ namespace ShawshankLibrary
         }
 
         private void linkGraphFile_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-        }
-
-        private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
         }
 
@@ -400,10 +356,6 @@ namespace ShawshankLibrary
             WaitForLicenceCheck();
         }
 
-        private void nhanesDataColor_Click(object sender, EventArgs e)
-        {
-        }
-
         private void numberDaysInActoGram_ValueChanged(object sender, EventArgs e)
         {
         }
@@ -413,14 +365,6 @@ namespace ShawshankLibrary
         }
 
         private void optNormalView_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void OrganizeComparisonCharts(object sender, EventArgs e)
-        {
-        }
-
-        private void panelDataComparisonGraphs_Resize(object sender, EventArgs e)
         {
         }
 
@@ -463,10 +407,6 @@ namespace ShawshankLibrary
         {
         }
 
-        private void subjectDataColor_Click(object sender, EventArgs e)
-        {
-        }
-
         private void threadingExceptionToolStripMenuItem_Click(object sender, EventArgs e)
         {
             throw new ThreadStateException("Exception testing: a threading exception.");
@@ -500,10 +440,6 @@ namespace ShawshankLibrary
         }
 
         private void txtInclinometerNotes_Leave(object sender, EventArgs e)
-        {
-        }
-
-        private void txtNHANESAgeMax_Leave(object sender, EventArgs e)
         {
         }
 

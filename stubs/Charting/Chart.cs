@@ -1,6 +1,6 @@
 // Stand-in for System.Windows.Forms.DataVisualization.Charting, whose Chart throws under Mono: a plain
 // chart that holds its chart areas, series, points and strip lines and paints them (pie, line,
-// column), so that DrawToBitmap captures it. Compiled into 005 in place of the framework's assembly.
+// column, with the chart's Text as its title and the points' labels), so that DrawToBitmap captures it. Compiled into 005 in place of the framework's assembly.
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
@@ -141,6 +141,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
         {
             base.OnPaint(e);
             Rectangle plot = Rectangle.Inflate(ClientRectangle, -4, -4);
+            if (!string.IsNullOrEmpty(Text))
+            {
+                e.Graphics.DrawString(Text, Font, Brushes.Black, plot.X, plot.Y);
+                plot = Rectangle.FromLTRB(plot.Left, plot.Top + Font.Height + 2, plot.Right, plot.Bottom);
+            }
             if (plot.Width <= 0 || plot.Height <= 0)
                 return;
             foreach (Series series in Series.Where(s => s.Enabled && s.Points.Count > 0))
@@ -190,12 +195,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
             using (var brush = new SolidBrush(series.Color))
             {
                 PointF? last = null;
-                float width = Math.Max(1, plot.Width / (float)Math.Max(1, series.Points.Count));
+                float width = Math.Max(1, (float)(plot.Width / Math.Max(series.Points.Count, spanX + 1)));
                 foreach (DataPoint point in series.Points)
                 {
                     var at = new PointF(x(point.XValue), y(point.YValues[0]));
                     if (series.ChartType == SeriesChartType.Column)
-                        graphics.FillRectangle(brush, at.X, at.Y, width, y(0) - at.Y);
+                        graphics.FillRectangle(brush, at.X - width / 2, at.Y, width, y(0) - at.Y);
+                    if (!string.IsNullOrEmpty(point.Label))
+                        graphics.DrawString(point.Label, Font, Brushes.Black, at.X - width / 2, Math.Max(plot.Y, at.Y - Font.Height));
                     else if (last != null)
                         graphics.DrawLine(pen, last.Value, at);
                     last = at;

@@ -188,5 +188,16 @@ namespace ShawshankLibrary.Properties {
                 this["DownloadEpochLength"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string ReferencePopulationFile {
+            get {
+                return ((string)(this["ReferencePopulationFile"]));
+            }
+            set {
+                this["ReferencePopulationFile"] = value;
+            }
+        }
     }
 }

@@ -34,6 +34,7 @@ namespace Shawshank
                     AxisCount = (int)Number(settings, "axisCount");
                     WeightInKG = Number(settings, "weightKg");
                     Age = Number(settings, "age");
+                    HeightCm = Number(settings, "heightCm");
                     SubjectName = settings.ContainsKey("subjectName") ? settings["subjectName"] : "";
                     SerialNumber = settings.ContainsKey("serialNumber") ? settings["serialNumber"] : "";
                     Gender gender;
@@ -109,6 +110,7 @@ namespace Shawshank
         public Gender Gender { get; private set; }
         public double WeightInKG { get; private set; }
         public double Age { get; private set; }
+        public double HeightCm { get; private set; }
         public string SerialNumber { get; private set; }
         public List<long> wtvStartTicks { get; private set; }
         public List<long> wtvStopTicks { get; private set; }
