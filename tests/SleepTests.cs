@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Shawshank;
+using ShawshankLibrary;
+using Xunit;
+
+namespace Tests.Window
+{
+    /// <summary>Sleep scoring on a made-up two-night .agd of 30-second epochs.</summary>
+    public class SleepTests : IDisposable
+    {
+        static readonly DateTime noon = new DateTime(2026, 5, 4, 12, 0, 0);
+        readonly string file = Path.Combine(Path.GetTempPath(), "sleep-" + Guid.NewGuid().ToString("N") + ".agd");
+        SleepScoreCalculation sleep;
+
+        public SleepTests()
+        {
+            // Still from 23:00 to 07:00 each night but for 3 minutes of 300 counts at 02:00 on the first; 500 counts a minute awake.
+            AGDWriter.Write(file, new Dictionary<string, string> { { "epochLength", "30" }, { "axisCount", "1" } },
+                Enumerable.Range(0, 2 * 2880).Select(h =>
+                {
+                    DateTime t = noon.AddSeconds(30 * h);
+                    bool night = t.Hour >= 23 || t.Hour < 7, stir = t.Date == noon.Date.AddDays(1) && t.Hour == 2 && t.Minute < 3;
+                    return new AGDEpoch { Time = t, Axis1 = stir ? 150 : night ? 0 : 250 };
+                }));
+            sleep = new SleepScoreCalculation(new AGDdata(file));
+        }
+
+        public void Dispose()
+        {
+            File.Delete(file);
+        }
+
+        static SleepTime Night(int day, int inHour = 22, int inMinute = 50)
+        {
+            return new SleepTime { InBedTime = noon.Date.AddDays(day).AddHours(inHour).AddMinutes(inMinute), OutBedTime = noon.Date.AddDays(day + 1).AddHours(7).AddMinutes(10) };
+        }
+
+        [Fact]
+        public void SadehAndColeKripkeFiguresOfANight()
+        {
+            sleep.Score(0);
+            SleepPeriodStatistics sadeh = sleep.Statistics(Night(0));
+            Assert.Equal(new object[] { noon.Date.AddHours(23).AddMinutes(5), 15.0, 464.0, 8.0, 1, 92.8 },
+                new object[] { sadeh.Onset, sadeh.LatencyMinutes, sadeh.TotalSleepMinutes, sadeh.WASOMinutes, sadeh.Awakenings, sadeh.Efficiency });
+
+            // Cole-Kripke: the 3 minutes of 300 counts wake 01:58 to 02:06 (weights 4 back, 2 ahead).
+            sleep.Score(1);
+            SleepPeriodStatistics coleKripke = sleep.Statistics(Night(0));
+            Assert.Equal(new object[] { noon.Date.AddHours(23).AddMinutes(4), 14.0, 465.0, 9.0, 1, 93.0 },
+                new object[] { coleKripke.Onset, coleKripke.LatencyMinutes, coleKripke.TotalSleepMinutes, coleKripke.WASOMinutes, coleKripke.Awakenings, coleKripke.Efficiency });
+            Assert.Equal(Tuple.Create(noon.Date.AddDays(1).AddHours(1).AddMinutes(58), 9), coleKripke.AwakeningDetails.Single());
+
+            // A later in-bed time shortens the latency and the sleep.
+            SleepPeriodStatistics later = sleep.Statistics(Night(0, 23, 30));
+            Assert.Equal(0, later.LatencyMinutes);
+            Assert.Equal(465 - 26, later.TotalSleepMinutes);
+        }
+
+        [Fact]
+        public void AutoScoreFindsBothNightsAndADaysPeriodsGoTogether()
+        {
+            sleep.Score(1);
+            List<SleepTime> periods = sleep.AutoScore();
+            Assert.Equal(new[] { noon.Date.AddHours(23).AddMinutes(4), noon.Date.AddDays(1).AddHours(23).AddMinutes(4) }, periods.Select(p => p.InBedTime));
+            Assert.Equal(noon.Date.AddDays(1).AddHours(6).AddMinutes(58), periods[0].OutBedTime);
+
+            SleepScoreCalculation.DeleteDay(periods, noon.Date);
+            Assert.Equal(noon.Date.AddDays(1), periods.Single().InBedTime.Date);
+        }
+    }
+}
