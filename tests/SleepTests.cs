@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Shawshank;
 using ShawshankLibrary;
 using Xunit;
@@ -69,6 +71,21 @@ namespace Tests.Window
 
             SleepScoreCalculation.DeleteDay(periods, noon.Date);
             Assert.Equal(noon.Date.AddDays(1), periods.Single().InBedTime.Date);
+        }
+
+        [Fact]
+        public void TheTabScoresAutoScoresAndShowsAPeriod()
+        {
+            var main = new Main();
+            Func<string, object> field = name => typeof(Main).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+            Action<string, object[]> call = (name, args) => typeof(Main).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, args);
+            call("LoadSleepFile", new object[] { file });
+            ((ComboBox)field("cmbSleepScoreFormula")).SelectedIndex = 1;
+            call("cmdAutoScoreSleep_Click", new object[] { null, EventArgs.Empty });
+            Assert.Equal(2, ((ListBox)field("sleepTimesList")).Items.Count);
+            Assert.Equal("Total Sleep Time (TST): 465 min", ((Label)field("lblSleepTimeAsleep")).Text);
+            Assert.Equal(3, ((Panel)field("dualPanel")).Controls.Count);
+            main.Dispose();
         }
     }
 }

@@ -12,26 +12,6 @@ namespace ShawshankLibrary
     public partial class Main : Form
     {
 
-        private void ActivityColorSleep_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void ActivityScale_ValueChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void addNewInBed_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void adjustInBedTime_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void adjustOutBedTime_Click(object sender, EventArgs e)
-        {
-        }
-
         private void argumentExceptionToolStripMenuItem_Click(object sender, EventArgs e)
         {
             throw new ArgumentException("Exception testing: an argument exception.");
@@ -46,10 +26,6 @@ namespace ShawshankLibrary
         }
 
         private void axis3Color_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void cancelSleepMenu_Click(object sender, EventArgs e)
         {
         }
 
@@ -101,43 +77,7 @@ namespace ShawshankLibrary
         {
         }
 
-        private void chkLuxActoGram_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void chkShowMajorGridActoGram_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void chkShowMinorGridActogram_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void chkShowSleepScore_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void chkSleepShowLux_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void cmbSleepScoreFormula_DropDown(object sender, EventArgs e)
-        {
-        }
-
-        private void cmbSleepScoreFormula_SelectedIndexChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void cmdAutoScoreSleep_Click(object sender, EventArgs e)
-        {
-        }
-
         private void cmdExportGraphPDF_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void cmdSaveActoGramImage_Click(object sender, EventArgs e)
         {
         }
 
@@ -145,27 +85,7 @@ namespace ShawshankLibrary
         {
         }
 
-        private void cmdSaveSleepReport_Click(object sender, EventArgs e)
-        {
-        }
-
         private void cmdSelectGraphDataset_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void cmdSelectSleepScoreData_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void cmdSleepAddBed_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void cmdSleepEachEpoch_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void cmdSleepRemoveBed_Click(object sender, EventArgs e)
         {
         }
 
@@ -184,26 +104,10 @@ namespace ShawshankLibrary
         {
         }
 
-        private void deleteAllSleepPeriods_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void deleteAllSleepPeriodsDay_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void deleteCurrentSleepPeriod_Click(object sender, EventArgs e)
-        {
-        }
-
         private void deviceExceptionToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // A unit with no open handles: the HID layer throws its IOException.
             new HIDXpress.HIDXpressDevice().HIDWrite(HIDXpress.NeoParameters.LED_TEST, true);
-        }
-
-        private void dualPanel_Resize(object sender, EventArgs e)
-        {
         }
 
         private void epochToEpochToolStripMenuItem_Click(object sender, EventArgs e)
@@ -213,10 +117,6 @@ namespace ShawshankLibrary
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Close();
-        }
-
-        private void finishedEnteringBedTimes_Click(object sender, EventArgs e)
-        {
         }
 
         private void generalExceptionToolStripMenuItem_Click(object sender, EventArgs e)
@@ -260,51 +160,11 @@ namespace ShawshankLibrary
         {
         }
 
-        private void lblSleepLux_MouseLeave(object sender, EventArgs e)
-        {
-        }
-
-        private void lblSleepLux_MouseMove(object sender, MouseEventArgs e)
-        {
-        }
-
-        private void linkEditParameters_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-        }
-
-        private void linkEditSleepInBed_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-        }
-
-        private void linkEditSleepOutBed_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-        }
-
         private void linkGraphFile_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
         }
 
-        private void linkLabel9_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-        }
-
-        private void linkSleepAwakeningsDetails_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-        }
-
-        private void linkSleepFile_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-        }
-
         private void LuxColor_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void LuxColorSleeping_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void LuxScale_ValueChanged(object sender, EventArgs e)
         {
         }
 
@@ -356,30 +216,6 @@ namespace ShawshankLibrary
             WaitForLicenceCheck();
         }
 
-        private void numberDaysInActoGram_ValueChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void optActoGramView_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void optNormalView_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void pictureLuxInfo_MouseLeave(object sender, EventArgs e)
-        {
-        }
-
-        private void pictureLuxInfo_MouseMove(object sender, MouseEventArgs e)
-        {
-        }
-
-        private void printSleepLogToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
         private void selectAllToolStripMenuItem_Click(object sender, EventArgs e)
         {
             checkAllDevices = true;
@@ -389,18 +225,6 @@ namespace ShawshankLibrary
                     gridDevices[r, 0].Value = true;
             gridDevices.Invalidate();
             CheckChangedSetDeviceToolItems();
-        }
-
-        private void SleepPeriodColor_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void SleepScoreColor_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void sleepTimesList_SelectedIndexChanged(object sender, EventArgs e)
-        {
         }
 
         private void StepsColor_Click(object sender, EventArgs e)
