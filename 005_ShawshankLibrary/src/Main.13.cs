@@ -32,7 +32,7 @@ namespace ShawshankLibrary
             for (int i = 0; i < comparisonCharts.Length; i++)
             {
                 Chart chart = comparisonCharts[i];
-                chart.Text = comparisonTitles[i];
+                chart.Titles.Add(new Title(comparisonTitles[i]));
                 chart.ChartAreas.Add(new ChartArea("main"));
                 chart.Series.Add(new Series("NHANES") { ChartType = SeriesChartType.Column, ChartArea = "main", Color = nhanesDataColor.BackColor });
                 chart.Series.Add(new Series("Subjects") { ChartType = SeriesChartType.Column, ChartArea = "main", Color = subjectDataColor.BackColor });

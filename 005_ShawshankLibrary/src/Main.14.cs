@@ -88,7 +88,9 @@ namespace ShawshankLibrary
         /// <summary>One chart per day: activity columns, the scored minutes, the lux line and the periods as strip lines.</summary>
         private Chart SleepDayChart(DateTime day, int height, bool actogram)
         {
-            var chart = new Chart { Height = height, Dock = DockStyle.Top, Text = actogram ? "" : day.ToLongDateString(), Tag = day };
+            var chart = new Chart { Height = height, Dock = DockStyle.Top, Tag = day };
+            if (!actogram)
+                chart.Titles.Add(new Title(day.ToLongDateString()));
             var activity = new ChartArea("activity");
             var lux = new ChartArea("lux");
             foreach (ChartArea area in new[] { activity, lux })

@@ -17,78 +17,6 @@ namespace ShawshankLibrary
             throw new ArgumentException("Exception testing: an argument exception.");
         }
 
-        private void axis1Color_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void axis2Color_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void axis3Color_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void chkGraphAxis1_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void chkGraphAxis2_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void chkGraphAxis3_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void chkGraphEqualAxis2_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void chkGraphEqualAxis_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void chkGraphHR_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void chkGraphIncline_CheckedChanged_1(object sender, EventArgs e)
-        {
-        }
-
-        private void chkGraphLux_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void chkGraphNone_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void chkGraphShowCutPoints_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void chkGraphSteps_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void chkGraphVM_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void cmdExportGraphPDF_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void cmdSaveNotes_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void cmdSelectGraphDataset_Click(object sender, EventArgs e)
-        {
-        }
-
         private void copyToolStripMenuItem_Click(object sender, EventArgs e)
         {
             var text = new System.Text.StringBuilder();
@@ -98,10 +26,6 @@ namespace ShawshankLibrary
                 text.AppendLine(string.Join("\t", values));
             }
             Clipboard.SetText(text.ToString());
-        }
-
-        private void CutPointColor_Click(object sender, EventArgs e)
-        {
         }
 
         private void deviceExceptionToolStripMenuItem_Click(object sender, EventArgs e)
@@ -122,50 +46,6 @@ namespace ShawshankLibrary
         private void generalExceptionToolStripMenuItem_Click(object sender, EventArgs e)
         {
             throw new Exception("Exception testing: a general exception.");
-        }
-
-        private void graphActScale_ValueChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void graphMiscScale_ValueChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void HRColor_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void inclinMonthCalendar_DateChanged(object sender, DateRangeEventArgs e)
-        {
-        }
-
-        private void InclinometerColor_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void incLyingColor_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void incOffColor_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void incSittingColor_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void incStandingColor_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void linkGraphFile_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-        }
-
-        private void LuxColor_Click(object sender, EventArgs e)
-        {
         }
 
         private void Main_FormClosed(object sender, FormClosedEventArgs e)
@@ -227,10 +107,6 @@ namespace ShawshankLibrary
             CheckChangedSetDeviceToolItems();
         }
 
-        private void StepsColor_Click(object sender, EventArgs e)
-        {
-        }
-
         private void threadingExceptionToolStripMenuItem_Click(object sender, EventArgs e)
         {
             throw new ThreadStateException("Exception testing: a threading exception.");
@@ -259,16 +135,5 @@ namespace ShawshankLibrary
                 _deviceDetection.Refresh(d);
         }
 
-        private void txtInclinometerNotes_Enter(object sender, EventArgs e)
-        {
-        }
-
-        private void txtInclinometerNotes_Leave(object sender, EventArgs e)
-        {
-        }
-
-        private void vmColor_Click(object sender, EventArgs e)
-        {
-        }
     }
 }

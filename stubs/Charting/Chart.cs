@@ -1,6 +1,6 @@
 // Stand-in for System.Windows.Forms.DataVisualization.Charting, whose Chart throws under Mono: a plain
 // chart that holds its chart areas, series, points and strip lines and paints them (pie, line,
-// column, with the chart's Text as its title and the points' labels), so that DrawToBitmap captures it. Compiled into 005 in place of the framework's assembly.
+// column, with its titles and the points' labels), so that DrawToBitmap captures it. Compiled into 005 in place of the framework's assembly.
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
@@ -9,6 +9,16 @@ using System.Linq;
 namespace System.Windows.Forms.DataVisualization.Charting
 {
     public enum SeriesChartType { Point, Line, Column, Pie, Area }
+
+    public class Title
+    {
+        public Title(string text)
+        {
+            Text = text;
+        }
+
+        public string Text { get; set; }
+    }
 
     public class StripLine
     {
@@ -126,12 +136,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
         {
             ChartAreas = new NamedCollection<ChartArea>(a => a.Name);
             Series = new NamedCollection<Series>(s => s.Name);
+            Titles = new Collection<Title>();
             BackColor = Color.White;
             DoubleBuffered = true;
         }
 
         public NamedCollection<ChartArea> ChartAreas { get; private set; }
         public NamedCollection<Series> Series { get; private set; }
+        public Collection<Title> Titles { get; private set; }
 
         public void BeginInit() { }
 
@@ -141,9 +153,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
         {
             base.OnPaint(e);
             Rectangle plot = Rectangle.Inflate(ClientRectangle, -4, -4);
-            if (!string.IsNullOrEmpty(Text))
+            string title = string.Join(" ", Titles.Select(t => t.Text));
+            if (title.Length > 0)
             {
-                e.Graphics.DrawString(Text, Font, Brushes.Black, plot.X, plot.Y);
+                e.Graphics.DrawString(title, Font, Brushes.Black, plot.X, plot.Y);
                 plot = Rectangle.FromLTRB(plot.Left, plot.Top + Font.Height + 2, plot.Right, plot.Bottom);
             }
             if (plot.Width <= 0 || plot.Height <= 0)

@@ -35,6 +35,7 @@ namespace Shawshank
                     WeightInKG = Number(settings, "weightKg");
                     Age = Number(settings, "age");
                     HeightCm = Number(settings, "heightCm");
+                    Notes = settings.ContainsKey("notes") ? settings["notes"] : "";
                     SubjectName = settings.ContainsKey("subjectName") ? settings["subjectName"] : "";
                     SerialNumber = settings.ContainsKey("serialNumber") ? settings["serialNumber"] : "";
                     Gender gender;
@@ -111,6 +112,7 @@ namespace Shawshank
         public double WeightInKG { get; private set; }
         public double Age { get; private set; }
         public double HeightCm { get; private set; }
+        public string Notes { get; private set; }
         public string SerialNumber { get; private set; }
         public List<long> wtvStartTicks { get; private set; }
         public List<long> wtvStopTicks { get; private set; }
@@ -167,6 +169,13 @@ namespace Shawshank
                 }
                 transaction.Commit();
             }
+        }
+
+        /// <summary>Sets one of the file's settings.</summary>
+        public static void WriteSetting(string filename, string name, string value)
+        {
+            using (var connection = AGDdata.Open(filename))
+                Execute(connection, "INSERT OR REPLACE INTO settings VALUES (@p0, @p1)", name, value);
         }
 
         /// <summary>Replaces the file's wear windows.</summary>
