@@ -58,7 +58,8 @@ namespace Tests
             Assert.False(model.OnListFoldersForTreeView().Success);
 
             handler.Open("lab", VaultMembershipStatus.Paid);
-            Assert.True(model.OnNewFolderRequested("Data").Success);
+            VaultEventResponse created = model.OnNewFolderRequested("Data");
+            Assert.True(created.Success, created.GetMessageFromFailure());
             Assert.False(model.OnNewFolderRequested("Data").Success);
             Assert.IsType<VaultFolderNameCollisionException>(errors.Single());
             Assert.True(model.OnChangeFolderRequested(Listed("Data")).Success);
