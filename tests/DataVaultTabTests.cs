@@ -61,7 +61,7 @@ namespace Tests
             VaultEventResponse created = model.OnNewFolderRequested("Data");
             Assert.True(created.Success, created.GetMessageFromFailure());
             Assert.False(model.OnNewFolderRequested("Data").Success);
-            Assert.IsType<VaultFolderNameCollisionException>(errors.Single());
+            Assert.True(errors.Count == 1 && errors[0] is VaultFolderNameCollisionException, string.Join("; ", errors.Select(x => x.GetType().Name + ": " + x.Message)));
             Assert.True(model.OnChangeFolderRequested(Listed("Data")).Success);
 
             string local = Path.Combine(root, "night.agd");
