@@ -36,7 +36,8 @@ namespace Tests
             if (server != null)
                 server.Dispose();
             // The next test serves the same address anew: drop the connections kept to this server.
-            System.Net.ServicePointManager.FindServicePoint(new Uri(Service)).CloseConnectionGroup(null);
+            foreach (string address in new[] { Service, Store })
+                System.Net.ServicePointManager.FindServicePoint(new Uri(address)).CloseConnectionGroup(null);
             Directory.Delete(root, true);
         }
 

@@ -24,6 +24,9 @@ namespace Tests
 
         public DataVaultTabTests()
         {
+            // Connections kept to the vault servers of earlier tests on these addresses are dropped first.
+            foreach (string address in new[] { Service, Store })
+                System.Net.ServicePointManager.FindServicePoint(new Uri(address)).CloseConnectionGroup(null);
             licence = new LicenceServer.LicenceServer(meta, releases, "http://127.0.0.1:8751/");
             vault = new VaultServer(Path.Combine(root, "server"), Service, Store, 1L << 30, 1L << 31);
             Directory.CreateDirectory(Path.Combine(root, "server", "groups", "lab"));
@@ -38,7 +41,8 @@ namespace Tests
         {
             vault.Dispose();
             licence.Dispose();
-            System.Net.ServicePointManager.FindServicePoint(new Uri(Service)).CloseConnectionGroup(null);
+            foreach (string address in new[] { Service, Store })
+                System.Net.ServicePointManager.FindServicePoint(new Uri(address)).CloseConnectionGroup(null);
             Directory.Delete(root, true);
             File.Delete(meta);
             File.Delete(releases);
