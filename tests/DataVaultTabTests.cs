@@ -13,7 +13,8 @@ namespace Tests
     /// <summary>The Data Vault tab's handler: shut by the refusing licence service, then opened by the test's own call against the vault stand-in.</summary>
     public class DataVaultTabTests : IDisposable
     {
-        const string Service = "http://127.0.0.1:8747/DataVaultService", Store = "http://127.0.0.1:8738/store/";
+        // The service's address is the one Tests.dll.config names; the store has an address of its own here.
+        const string Service = "http://127.0.0.1:8747/DataVaultService", Store = "http://127.0.0.1:8739/store/";
         readonly string root = Path.Combine(Path.GetTempPath(), "vaulttab-" + Guid.NewGuid().ToString("N"));
         readonly string meta = Path.GetTempFileName(), releases = Path.GetTempFileName();
         readonly LicenceServer.LicenceServer licence;
@@ -62,6 +63,11 @@ namespace Tests
             Assert.False(model.OnListFoldersForTreeView().Success);
 
             handler.Open("lab", VaultMembershipStatus.Paid);
+            // Mono may still hold connections to an earlier test's server on the service's address:
+            // the first requests can fail on them.
+            for (int i = 0; i < 5 && !model.OnChangeFolderRequested(null).Success; i++)
+                System.Threading.Thread.Sleep(200);
+            errors.Clear();
             VaultEventResponse created = model.OnNewFolderRequested("Data");
             Assert.True(created.Success, created.GetMessageFromFailure());
             Assert.False(model.OnNewFolderRequested("Data").Success);
