@@ -74,6 +74,24 @@ namespace Tests
             Assert.True(errors.Count == 1 && errors[0] is VaultFolderNameCollisionException, string.Join("; ", errors.Select(x => x.GetType().Name + ": " + x.Message)));
             Assert.True(model.OnChangeFolderRequested(Listed("Data")).Success);
 
+            // The tab asks from the window's thread, whose message loop has a synchronization context.
+            var fromWindow = new List<VaultEventResponse>();
+            var window = new System.Threading.Thread(() =>
+            {
+                var form = new System.Windows.Forms.Form();
+                form.Shown += (o, e) =>
+                {
+                    for (int i = 0; i < 3; i++)
+                        fromWindow.Add(model.OnNewFolderRequested("Window " + i));
+                    form.Close();
+                };
+                System.Windows.Forms.Application.Run(form);
+            }) { IsBackground = true };
+            window.SetApartmentState(System.Threading.ApartmentState.STA);
+            window.Start();
+            Assert.True(window.Join(20000), "A vault call from the window's thread did not return.");
+            Assert.True(fromWindow.All(r => r.Success));
+
             string local = Path.Combine(root, "night.agd");
             byte[] bytes = Enumerable.Range(0, 70000).Select(i => (byte)(i * 7)).ToArray();
             File.WriteAllBytes(local, bytes);

@@ -76,6 +76,10 @@ namespace Tests.Window
             foreach (var value in new Dictionary<int, object> { { NeoParameters.ACTIVITY_DATA_SIZE, activity.Count }, { NeoParameters.LUX_DATA_SIZE, 4 },
                 { NeoParameters.BATTERY_DATA_SIZE, 2 }, { NeoParameters.START_DATETIME, start } })
                 Assert.Equal(HIDXpressResult.OK, device.Hid.HIDWrite(value.Key, value.Value));
+            // The grid's Recorded Time and Memory: samples of three Int16, and the streams' bytes in started MB.
+            device.Refresh();
+            Assert.Equal(30 * 60, device.EpochCount);
+            Assert.Equal(1, device.MemorySize);
             bool created = false;
             device.DeviceAGDCreated += d => created = true;
 

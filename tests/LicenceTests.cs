@@ -50,7 +50,9 @@ namespace Tests
         [Fact]
         public void CheckForUpdatesAndSendData()
         {
-            Assert.Contains("up to date", Updates.Check(new Version(1, 0, 0, 0)));
+            // The program carries its project's version: a release list of that version alone is no update.
+            File.WriteAllLines(releases, new[] { "1.0.0.0\tFirst" });
+            Assert.Contains("up to date", Updates.Check(typeof(Main).Assembly.GetName().Version));
             File.WriteAllLines(releases, new[] { "1.0.0.0\tFirst", "2.5.0.0\tFaster downloads" });
             Assert.Contains("up to date", Updates.Check(new Version(2, 5, 0, 0)));
             string answer = Updates.Check(new Version(1, 0, 0, 0));

@@ -18,16 +18,29 @@ namespace Tests.Window
             return (T)control.Invoke(read);
         }
 
+        /// <summary>Closes the message box of this caption once it shows, and answers its text.</summary>
+        static string CloseBox(Main main, string caption)
+        {
+            Form box = null;
+            Units.WaitFor(() => (box = Ui(main, () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != main && f.Text == caption))) != null);
+            // Mono's message box keeps its text in this field.
+            var text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+            box.Invoke(new Action(box.Close));
+            return text;
+        }
+
         [Fact]
         public void StartShowsPluggedUnitsAndReportsAFailedRead()
         {
             using (var units = new Units())
             {
                 units.Plug("a", "NEO1A12345678");
+                string template = Path.Combine(units.Folder, "night.agt");
+                File.WriteAllText(template, "{\"name\":\"Night study\",\"sampleRate\":60}");
                 Exception failure = null;
                 var ui = new Thread(() =>
                 {
-                    try { typeof(Main).Assembly.EntryPoint.Invoke(null, null); }
+                    try { typeof(Main).Assembly.EntryPoint.Invoke(null, new object[] { new[] { template } }); }
                     catch (Exception e) { failure = e; }
                 });
                 ui.SetApartmentState(ApartmentState.STA);
@@ -38,6 +51,20 @@ namespace Tests.Window
                 var grid = (Grid)typeof(Main).GetField("gridDevices", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
                 try
                 {
+                    // The file named at start is opened: a template is loaded.
+                    Assert.Contains("Night study", CloseBox(main, "Success!"));
+                    Assert.Equal("Night study", MiscOperators.currentTemplate.name);
+
+                    // Ctrl+Shift+T shows the testing menus; an exception on the window's thread is reported and the window runs on.
+                    typeof(Main).GetMethod("Main_KeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { main, new KeyEventArgs(Keys.T | Keys.Control | Keys.Shift) });
+                    var testing = (ToolStripMenuItem)typeof(Main).GetField("exceptionTestingToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+                    Assert.True(Ui(main, () => testing.Visible));
+                    // Clicked while the window handles a message (its paint), as a menu click is.
+                    PaintEventHandler click = null;
+                    click = (o, e) => { main.Paint -= click; testing.DropDownItems[0].PerformClick(); };
+                    main.Invoke(new Action(() => { main.Paint += click; main.Invalidate(); }));
+                    Assert.Contains("a general exception", CloseBox(main, "Unhandled Exception"));
+
                     Units.WaitFor(() => Ui(main, () => grid.RowsCount == 2 && "NEO1A12345678".Equals(grid[1, 2].Value)));
                     Assert.Equal("1.0.0", Ui(main, () => grid[1, 5].Value));
                     Assert.EndsWith("1 Devices Connected", Ui(main, () => main.Text));
@@ -53,10 +80,15 @@ namespace Tests.Window
                 }
                 finally
                 {
+                    main.Invoke(new Action(() => typeof(Main).GetMethod("removeTemplateToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { main, EventArgs.Empty })));
                     main.Invoke(new Action(main.Close));
                     ui.Join(10000);
                 }
                 Assert.Null(failure);
+                // The save on close keeps the defaults of settings nobody changed: a fresh read finds them.
+                var settings = (System.Configuration.ApplicationSettingsBase)Activator.CreateInstance(typeof(Main).Assembly.GetType("ShawshankLibrary.Properties.Settings"), true);
+                Assert.Equal("https://support.thebranoren.com/", settings["SupportAddress"]);
+                Assert.Equal(60, settings["DownloadEpochLength"]);
             }
         }
     }

@@ -26,9 +26,10 @@ namespace Tests
             return unit;
         }
 
+        /// <summary>Up to 30 s: under Mono a new in-process service host answers its first request only once the thread pool has grown past the threads its listeners hold.</summary>
         public static void WaitFor(Func<bool> condition)
         {
-            for (int i = 0; i < 100 && !condition(); i++)
+            for (int i = 0; i < 300 && !condition(); i++)
                 Thread.Sleep(100);
             Assert.True(condition());
         }

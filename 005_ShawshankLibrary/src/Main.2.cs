@@ -426,21 +426,10 @@ namespace ShawshankLibrary
 
         private void StartDeviceChecker()
         {
-            DeviceProblemView deviceProblem = null;
-            // The problem window runs its own message loop on a thread-pool thread. The wait holds
-            // this method until deviceProblem has been assigned, so the status handler below never
-            // sees it as null.
-            using (var sync = new AutoResetEvent(false))
-            {
-                ThreadPool.QueueUserWorkItem(
-                o =>
-                {
-                    deviceProblem = new DeviceProblemView();
-                    sync.Set();
-                    Application.Run(deviceProblem);
-                });
-                sync.WaitOne();
-            }
+            // The problem window lives on this window's thread, the one thread that runs a message
+            // loop. Its handle is made here, so the status handler below can marshal to it.
+            DeviceProblemView deviceProblem = new DeviceProblemView();
+            IntPtr deviceProblemHandle = deviceProblem.Handle;
 
             _deviceDetection = new DeviceDetection();
             _deviceDetection.StartDeviceLoop(

@@ -53,9 +53,6 @@ namespace ShawshankLibrary
             if (World.Metrics != null)
                 World.Metrics.Save();
             Properties.Settings.Default.Save();
-            // The device problem window runs its own message loop (StartDeviceChecker): end it too.
-            foreach (DeviceProblemView view in Application.OpenForms.OfType<DeviceProblemView>().ToList())
-                view.BeginInvoke(new Action(Application.ExitThread));
         }
 
         private void Main_FormClosing(object sender, FormClosingEventArgs e)
@@ -67,6 +64,9 @@ namespace ShawshankLibrary
 
         private void Main_KeyUp(object sender, KeyEventArgs e)
         {
+            // Ctrl+Shift+T shows the hidden testing menus.
+            if (e.Control && e.Shift && e.KeyCode == Keys.T)
+                exceptionTestingToolStripMenuItem.Visible = metaDataTestingToolStripMenuItem.Visible = true;
         }
 
         private void Main_Load(object sender, EventArgs e)
@@ -75,6 +75,9 @@ namespace ShawshankLibrary
             InitializeDeviceGrid();
             InitializeWearTimeValidation();
             InitializeDeviceCommands();
+            // Mono paints a transparent tool strip black and a transparent menu bar light: each takes the colour behind it.
+            toolStripDevices.BackColor = tabDevices.BackColor;
+            menuStrip1.BackColor = BackColor;
             _vaultHandler = new DataVault.DataVaultHandler(vaultTabControl1.Model);
             foreach (ToolStripMenuItem menu in menuStrip1.Items.OfType<ToolStripMenuItem>())
             {

@@ -12,6 +12,14 @@ namespace ShawshankLibrary.Properties {
                 return defaultInstance;
             }
         }
+
+        /// <summary>Mono saves a setting that still holds its default as empty: each is set to its value first, so an unchanged one keeps its default.</summary>
+        public override void Save() {
+            foreach (global::System.Configuration.SettingsProperty property in Properties) {
+                this[property.Name] = this[property.Name];
+            }
+            base.Save();
+        }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("")]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using HIDXpress;
 
 namespace Shawshank
@@ -64,7 +65,10 @@ namespace Shawshank
             FirmwareDisplay = (string)Read(NeoParameters.FIRMWARE_VERSION);
             BatteryLevel = (int)Read(NeoParameters.ADC_BATTERY) / 1000.0;
             EpochLengthInSeconds = (int)Read(NeoParameters.SAMPLE_RATE);
-            EpochCount = (long)Read(NeoParameters.ACTIVITY_DATA_SIZE);
+            // ACTIVITY_DATA_SIZE is in bytes: three Int16 per sample.
+            EpochCount = (long)Read(NeoParameters.ACTIVITY_DATA_SIZE) / 6;
+            // The recorded streams' bytes, in MB; a part of one counts as one.
+            MemorySize = (int)Math.Ceiling(streamSizes.Sum(size => Convert.ToInt64(Read(size))) / (1024.0 * 1024));
             StartDateTime = (DateTime)Read(NeoParameters.START_DATETIME);
             StopDateTime = (DateTime)Read(NeoParameters.STOP_DATETIME);
             Name = (string)Read(NeoParameters.SUBJECT_NAME);

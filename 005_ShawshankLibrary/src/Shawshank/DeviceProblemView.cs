@@ -5,7 +5,7 @@ namespace Shawshank
 {
     /// <summary>
     /// Lists the units that failed, with the kind of failure and the error; it shows itself when a
-    /// unit is added. It runs on its own thread.
+    /// unit is added. It lives on the main window's thread.
     /// </summary>
     public class DeviceProblemView : Form
     {
@@ -21,9 +21,6 @@ namespace Shawshank
             list.Columns.Add("Problem", 100);
             list.Columns.Add("Error", 360);
             Controls.Add(list);
-            // Keeps its thread's message loop alive while hidden.
-            Opacity = 0;
-            Shown += (s, e) => { Hide(); Opacity = 1; };
         }
 
         public int ProblemCount { get { return list.Items.Count; } }
