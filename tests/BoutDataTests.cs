@@ -42,6 +42,13 @@ namespace Tests.Window
         [Fact]
         public void FindsTheTwoActiveStretches()
         {
+            // The wearPeriods table is optional (../shared/AGD.md).
+            using (var connection = new System.Data.SQLite.SQLiteConnection("Data Source=" + file))
+            using (var command = new System.Data.SQLite.SQLiteCommand("DROP TABLE wearPeriods", connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
             var agd = new AGDdata(file);
             Assert.True(agd.ValidFile);
             Assert.Equal(start.AddMinutes(179), agd.LastEpoch);

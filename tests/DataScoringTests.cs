@@ -61,6 +61,12 @@ namespace Tests.Window
                 form.Controls.Add(scoring);
                 form.Show();
                 scoring.AddFiles(new[] { file, file }, false);
+                // Filters are added by the Add button, and the grid shows them.
+                Button add = scoring.Controls.OfType<Button>().Single(b => b.Text == "Add");
+                add.PerformClick();
+                add.PerformClick();
+                Assert.Equal(2, MiscOperators.ScoringFilters.Count);
+                Assert.Equal(2, scoring.Controls.OfType<DataGridView>().Single(g => !g.ReadOnly).Rows.Count);
                 scoring.Controls.OfType<Button>().Single(b => b.Text == "Calculate").PerformClick();
                 DataGridView results = scoring.Controls.OfType<DataGridView>().Single(g => g.ReadOnly);
                 Assert.Equal(1, results.Rows.Count);
@@ -118,6 +124,8 @@ namespace Tests.Window
             data = Score(Parameters(EEFormula.WorkEnergy, METFormula.Freedson));
             Assert.Equal(new[] { false, false, false }, data.HoursWithWearTime);
             Assert.Equal(0, data.eeData.AverageDailykCals);
+            // A filter that leaves no data leaves no bouts either.
+            Assert.Empty(data.boutData.boutStartTicks);
         }
 
         [Fact]

@@ -91,6 +91,33 @@ namespace Tests.Window
             Assert.Equal(new DateTime(2026, 3, 4, 9, 0, 45), epochs[3].Time);
             Assert.Equal(450 * 500 / 30, epochs[0].Axis1);
             Assert.Equal(0, epochs[0].Axis3);
+
+            // A .gt3x's rate reads back exactly from its raw text (1/90 s is no whole number of milliseconds).
+            using (var zip = System.IO.Compression.ZipFile.Open(In("r.gt3x"), System.IO.Compression.ZipArchiveMode.Create))
+            {
+                using (var info = new StreamWriter(zip.CreateEntry("info.txt").Open()))
+                    info.Write("Serial Number: RAW2\nSample Rate: 90\nStart Date: " + start.Ticks + "\n");
+                using (Stream activity = zip.CreateEntry("activity.bin").Open())
+                    activity.Write(new byte[6 * 180], 0, 6 * 180);
+            }
+            FileConversions.GT3XToText(In("r.gt3x"), In("r.csv"));
+            DateTime read;
+            int rate;
+            string serial;
+            Assert.Equal(180, FileConversions.ReadRaw(In("r.csv"), out read, out rate, out serial).Count);
+            Assert.Equal(90, rate);
+        }
+
+        [Fact]
+        public void FilesThatAreNotValidAreRefusedAndNothingIsWritten()
+        {
+            // Epoch text has no sample period; an .agd without rows, or a file that is no .agd, is not valid.
+            FileConversions.AGDToText(agd, In("epochs.csv"));
+            Assert.Throws<InvalidDataException>(() => FileConversions.RawToAGD(In("epochs.csv"), In("e.agd"), 60, 3));
+            AGDWriter.Write(In("empty.agd"), new Dictionary<string, string> { { "epochLength", "60" } }, new AGDEpoch[0]);
+            Assert.Throws<InvalidDataException>(() => FileConversions.AGDToText(In("empty.agd"), In("empty.csv")));
+            Assert.Throws<InvalidDataException>(() => FileConversions.Reintegrate(In("epochs.csv"), In("r.agd"), 60));
+            Assert.False(new[] { "e.agd", "empty.csv", "r.agd" }.Any(f => File.Exists(In(f))));
         }
 
         [Fact]

@@ -32,7 +32,7 @@ namespace ShawshankLibrary.Controls
         private readonly NumericUpDown numTolerance = new NumericUpDown { Maximum = 1440, Value = 2 };
         private readonly ComboBox cmbToleranceUnits = Units("minutes", "epochs");
         private readonly CheckBox chkVM = new CheckBox { Text = "Vector magnitude?" };
-        private readonly DataGridView gridFilters = new DataGridView { RowHeadersVisible = false };
+        private readonly DataGridView gridFilters = new DataGridView { RowHeadersVisible = false, AllowUserToAddRows = false };
         private readonly CheckedListBox listColumns = new CheckedListBox { CheckOnClick = true };
         private readonly CheckBox chkDefinitionComments = new CheckBox { Text = "Add definition comments" };
         private readonly CheckBox chkDefinitionSheet = new CheckBox { Text = "Add definitions worksheet" };
@@ -55,7 +55,11 @@ namespace ShawshankLibrary.Controls
             foreach (var pair in MiscOperators.DataScoringColumns)
                 listColumns.Items.Add(pair.Key, pair.Value.Show);
             listColumns.ItemCheck += (s, e) => MiscOperators.DataScoringColumns[(string)listColumns.Items[e.Index]].Show = e.NewValue == CheckState.Checked;
-            gridFilters.DataSource = new BindingSource(MiscOperators.ScoringFilters, null);
+            // Mono's grid fails when its new row is entered: a filter is added by a button, through a list that tells the grid.
+            var filters = new System.ComponentModel.BindingList<MiscOperators.ScoringFilter>(MiscOperators.ScoringFilters);
+            gridFilters.DataSource = filters;
+            var addFilter = new Button { Text = "Add" };
+            addFilter.Click += (s, e) => filters.Add(new MiscOperators.ScoringFilter());
             cmbResultLevel.SelectedIndexChanged += (s, e) => ShowResults();
 
             var add = new Button { Text = "Add Files..." };
@@ -91,8 +95,9 @@ namespace ShawshankLibrary.Controls
             Row(bouts, 98, "Maximum Count Value:", numMaxCount, null);
             Row(bouts, 126, "Drop Time:", numTolerance, cmbToleranceUnits);
             Place(chkVM, 10, 155, 280, 22, bouts);
-            Place(new Label { Text = "Date/Time Filters" }, 315, 195, 300, 18);
+            Place(new Label { Text = "Date/Time Filters" }, 315, 195, 220, 18);
             Place(gridFilters, 315, 215, 300, 95);
+            Place(addFilter, 545, 189, 70, 26);
 
             Place(new Label { Text = "Statistics" }, 625, 5, 330, 18);
             Place(listColumns, 625, 25, 330, 130);

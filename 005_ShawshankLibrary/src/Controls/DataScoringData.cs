@@ -180,8 +180,10 @@ namespace ShawshankLibrary.Controls
             if (parameters.boutCalculated)
             {
                 boutData = new BoutData(agdFile);
-                boutData.CalculateBouts(parameters.boutLength, parameters.minBoutLengthInMinutes, parameters.minCount, parameters.maxCount,
-                    parameters.countsInMinutes, parameters.tolerance, parameters.toleranceInMinutes, parameters.useValidatedData, 0, 0, parameters.useVM, true);
+                // Windows that a filter left empty leave no bouts: CalculateBouts takes no windows as no filter.
+                if (!windowed || starts.Count > 0)
+                    boutData.CalculateBouts(parameters.boutLength, parameters.minBoutLengthInMinutes, parameters.minCount, parameters.maxCount,
+                        parameters.countsInMinutes, parameters.tolerance, parameters.toleranceInMinutes, parameters.useValidatedData, 0, 0, parameters.useVM, true);
                 for (int b = 0; b < boutData.boutStartTicks.Count; b++)
                     foreach (AGDEpoch epoch in epochs.Where(e => e.Time.Ticks >= boutData.boutStartTicks[b] && e.Time.Ticks <= boutData.boutStopTicks[b]))
                         boutData.BoutStats[b].Stats.AddEpoch(epoch, agdFile.EpochLengthInSeconds);

@@ -52,15 +52,20 @@ namespace Shawshank
                         LastEpoch = new DateTime(LastTick);
                     }
 
-                    using (var command = new SQLiteCommand("SELECT startTimestamp, stopTimestamp FROM wearPeriods ORDER BY startTimestamp", connection))
-                    using (var reader = command.ExecuteReader())
-                        while (reader.Read())
-                        {
-                            wtvStartTicks.Add(reader.GetInt64(0));
-                            wtvStopTicks.Add(reader.GetInt64(1));
-                            wtvStartTimes.Add(new DateTime(reader.GetInt64(0)));
-                            wtvStopTimes.Add(new DateTime(reader.GetInt64(1)));
-                        }
+                    // The wearPeriods table is optional.
+                    bool wearPeriods;
+                    using (var command = new SQLiteCommand("SELECT COUNT(*) FROM sqlite_master WHERE type = 'table' AND name = 'wearPeriods'", connection))
+                        wearPeriods = Convert.ToInt64(command.ExecuteScalar()) > 0;
+                    if (wearPeriods)
+                        using (var command = new SQLiteCommand("SELECT startTimestamp, stopTimestamp FROM wearPeriods ORDER BY startTimestamp", connection))
+                        using (var reader = command.ExecuteReader())
+                            while (reader.Read())
+                            {
+                                wtvStartTicks.Add(reader.GetInt64(0));
+                                wtvStopTicks.Add(reader.GetInt64(1));
+                                wtvStartTimes.Add(new DateTime(reader.GetInt64(0)));
+                                wtvStopTimes.Add(new DateTime(reader.GetInt64(1)));
+                            }
                     ValidFile = EpochLengthInSeconds > 0;
                 }
             }

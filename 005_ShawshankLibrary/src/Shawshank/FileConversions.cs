@@ -71,9 +71,18 @@ namespace Shawshank
             };
         }
 
-        public static void AGDToText(string agdFile, string textFile)
+        /// <summary>The .agd file; InvalidDataException when it is not a valid one (no data or no epoch length).</summary>
+        static AGDdata ValidAGD(string agdFile)
         {
             var agd = new AGDdata(agdFile);
+            if (!agd.ValidFile)
+                throw new InvalidDataException("The file is not a valid .agd file.");
+            return agd;
+        }
+
+        public static void AGDToText(string agdFile, string textFile)
+        {
+            var agd = ValidAGD(agdFile);
             char separator = Separator(textFile);
             var lines = Header(agd.SerialNumber, agd.FirstEpoch, TimeSpan.FromSeconds(agd.EpochLengthInSeconds)).ToList();
             lines.AddRange(agd.ReadEpochs().Select(e => string.Join(separator.ToString(), Values(e))));
@@ -159,7 +168,7 @@ namespace Shawshank
         /// </summary>
         public static void Reintegrate(string agdFile, string newAgdFile, int epochLengthInSeconds)
         {
-            var agd = new AGDdata(agdFile);
+            var agd = ValidAGD(agdFile);
             int factor = (int)(epochLengthInSeconds / agd.EpochLengthInSeconds);
             if (factor < 1 || factor * agd.EpochLengthInSeconds != epochLengthInSeconds)
                 throw new InvalidDataException("The new epoch length must be a multiple of " + agd.EpochLengthInSeconds + " s.");
@@ -217,6 +226,8 @@ namespace Shawshank
             TimeSpan period;
             ReadHeader(lines, out serial, out start, out period);
             sampleRate = (int)Math.Round(1 / period.TotalSeconds);
+            if (sampleRate < 1)
+                throw new InvalidDataException("The file is not valid raw data: its period " + period + " is no sample period.");
             char separator = Separator(rawFile);
             return lines.Skip(10).Where(l => l.Trim().Length > 0)
                 .Select(l => l.Split(new[] { separator }, StringSplitOptions.RemoveEmptyEntries).Take(3).Select(v => double.Parse(v, invariant) * 1000).ToArray()).ToList();
@@ -241,7 +252,8 @@ namespace Shawshank
             string serial;
             List<double[]> samples = ReadRaw(gt3xFile, out start, out sampleRate, out serial);
             string separator = Separator(textFile).ToString();
-            var lines = Header(serial, start, TimeSpan.FromSeconds(1.0 / sampleRate)).ToList();
+            // In ticks: TimeSpan.FromSeconds keeps whole milliseconds, and 60, 80 or 90 Hz would not read back.
+            var lines = Header(serial, start, TimeSpan.FromTicks((long)Math.Round(TimeSpan.TicksPerSecond / (double)sampleRate))).ToList();
             lines.AddRange(samples.Select(s => string.Join(separator, s.Select(v => (v / 1000).ToString("0.000", invariant))) + separator + "0" + separator + "0" + separator + "0"));
             File.WriteAllLines(textFile, lines);
         }
