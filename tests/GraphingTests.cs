@@ -59,6 +59,7 @@ namespace Tests.Window
             Call("LoadGraphFile", file);
             Chart[] charts = Field<Chart[]>("graphCharts");
             Assert.Equal(3, charts.Length);
+            Assert.All(new[] { "chkGraphShowCutPoints", "chkGraphEqualAxis", "graphActScale", "cmdSaveNotes" }, name => Assert.True(Field<Control>(name).Enabled, name));
             Assert.Equal(300, charts[2].ChartAreas["act"].AxisY.Maximum);
 
             Field<NumericUpDown>("graphActScale").Value = 500;
@@ -76,6 +77,35 @@ namespace Tests.Window
             pdftotext.WaitForExit();
             File.Delete(pdf);
             Assert.All(Enumerable.Range(0, 3), d => Assert.Contains(first.AddDays(d).ToLongDateString(), text));
+        }
+
+        /// <summary>A control's own visibility (Visible also asks its parents, and this window is not shown; Mono keeps it in is_visible).</summary>
+        static bool Shown(Control control)
+        {
+            return (bool)typeof(Control).GetField("is_visible", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
+        }
+
+        [Fact]
+        public void LiteModeHidesTheGraphsAndALicenceShowsOnlyWhatItHid()
+        {
+            try
+            {
+                MiscOperators.ActiLifeLite = true;
+                Call("ApplyLicence");
+                Call("LoadGraphFile", file);
+                Chart[] charts = Field<Chart[]>("graphCharts");
+                Assert.DoesNotContain(charts, Shown);
+
+                MiscOperators.ActiLifeLite = false;
+                Call("ApplyLicence");
+                Assert.All(charts, c => Assert.True(Shown(c)));
+                Assert.False(Shown(Field<Label>("lblLoadingSleep")));
+                Assert.False(Shown(Field<PictureBox>("imgNotPro4")));
+            }
+            finally
+            {
+                MiscOperators.ActiLifeLite = true;
+            }
         }
 
         [Fact]

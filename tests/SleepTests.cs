@@ -80,6 +80,8 @@ namespace Tests.Window
             Func<string, object> field = name => typeof(Main).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
             Action<string, object[]> call = (name, args) => typeof(Main).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, args);
             call("LoadSleepFile", new object[] { file });
+            // The loaded file makes the tools usable.
+            Assert.All(new[] { "panelSleepAlgorithm", "cmdAutoScoreSleep", "cmdSleepAddBed", "sleepGroupBox", "cmdSaveSleepReport" }, name => Assert.True(((Control)field(name)).Enabled, name));
             ((ComboBox)field("cmbSleepScoreFormula")).SelectedIndex = 1;
             call("cmdAutoScoreSleep_Click", new object[] { null, EventArgs.Empty });
             Assert.Equal(2, ((ListBox)field("sleepTimesList")).Items.Count);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
@@ -25,15 +26,39 @@ namespace ShawshankLibrary
             }) { IsBackground = true }.Start();
         }
 
-        /// <summary>In Lite mode each NotPro picture shows over its tab's working panel, which is hidden.</summary>
+        /// <summary>The controls that Lite mode hid, shown again once a licence applies.</summary>
+        private readonly List<Control> hiddenByLicence = new List<Control>();
+
+        /// <summary>
+        /// In Lite mode each NotPro picture shows over its tab's working panel, whose controls are
+        /// hidden; outside it the controls Lite mode hid show again, and the others keep the
+        /// visibility the code gives them.
+        /// </summary>
         private void ApplyLicence()
         {
             foreach (PictureBox notPro in new[] { imgNotPro1, imgNotPro3, imgNotPro4, imgNotPro5, imgNotPro6 })
             {
+                notPro.Visible = MiscOperators.ActiLifeLite;
+                if (!MiscOperators.ActiLifeLite)
+                    continue;
                 foreach (Control sibling in notPro.Parent.Controls)
-                    sibling.Visible = sibling == notPro ? MiscOperators.ActiLifeLite : !MiscOperators.ActiLifeLite;
-                if (MiscOperators.ActiLifeLite)
-                    notPro.BringToFront();
+                {
+                    // Visible reads false on a tab page not shown: a control shown by the code is told by its VisibleChanged.
+                    bool shown = false;
+                    EventHandler changed = (o, e) => shown = true;
+                    sibling.VisibleChanged += changed;
+                    sibling.Visible = sibling == notPro;
+                    sibling.VisibleChanged -= changed;
+                    if (shown && sibling != notPro)
+                        hiddenByLicence.Add(sibling);
+                }
+                notPro.BringToFront();
+            }
+            if (!MiscOperators.ActiLifeLite)
+            {
+                foreach (Control hidden in hiddenByLicence)
+                    hidden.Visible = true;
+                hiddenByLicence.Clear();
             }
         }
 

@@ -53,6 +53,11 @@ namespace ShawshankLibrary
             else
                 cmbSleepScoreFormula_SelectedIndexChanged(cmbSleepScoreFormula, EventArgs.Empty);
             lblLoadingSleep.Visible = progressSleep.Visible = false;
+            // A loaded file makes the tab's tools usable, and shows its charts and statistics.
+            dualPanel.Visible = sleepGroupBox.Visible = true;
+            panelSleepAlgorithm.Enabled = optActoGramView.Enabled = optNormalView.Enabled = cmdSleepEachEpoch.Enabled = LuxScale.Enabled = ActivityScale.Enabled =
+                cmdSaveSleepReport.Enabled = sleepGroupBox.Enabled = cmdSleepRemoveBed.Enabled = cmdSleepAddBed.Enabled = cmdAutoScoreSleep.Enabled =
+                lblActScale.Enabled = chkSleepShowLux.Enabled = lblTxtScale.Enabled = lblSleepLux.Enabled = pictureLuxInfo.Enabled = true;
             ShowSleepPeriods();
         }
 
@@ -135,6 +140,11 @@ namespace ShawshankLibrary
             if (sleepScoreData == null)
                 return;
             bool actogram = optActoGramView.Checked;
+            // The bottom row holds the options of the view shown: the ActoGram's or the normal view's.
+            foreach (Control option in new Control[] { chkShowMajorGridActoGram, chkShowMinorGridActogram, lblGraphPerActoGram, numberDaysInActoGram, chkLuxActoGram, cmdSaveActoGramImage })
+                option.Visible = actogram;
+            foreach (Control option in new Control[] { lblActScale, ActivityScale, ActivityColorSleep, chkSleepShowLux, LuxColorSleeping, lblTxtScale, LuxScale, lblSleepLux, pictureLuxInfo })
+                option.Visible = !actogram;
             int height = actogram ? Math.Max(40, dualPanel.ClientSize.Height / (int)Math.Max(1, numberDaysInActoGram.Value)) : Math.Max(chartHeight, 120);
             var charts = sleepDateTimes.Select(d => SleepDayChart(d, height, actogram)).ToArray();
             if (actogram)

@@ -58,11 +58,16 @@ namespace ShawshankLibrary
             DrawGraphCharts();
             linkGraphFile.Text = filename;
             groupGraph.Enabled = true;
+            // A loaded file makes the options usable: cut-point lines, fixed scales, notes and, outside Lite mode, both PDF exports.
+            CutPointColor.Enabled = chkGraphEqualAxis.Enabled = chkGraphShowCutPoints.Enabled = graphActScale.Enabled =
+                chkGraphEqualAxis2.Enabled = graphMiscScale.Enabled = cmdSaveNotes.Enabled = txtInclinometerNotes.Enabled = true;
+            cmdExportDailyPDF.Enabled = !MiscOperators.ActiLifeLite;
             lblGraphing.Visible = progressGraphing.Visible = false;
             txtInclinometerNotes.Text = string.IsNullOrEmpty(agd.Notes) ? InclinometerNotesHint : agd.Notes;
             bool inclinometer = days.Any(d => d.Any(e => e.InclineOff + e.InclineLying + e.InclineSitting + e.InclineStanding > 0));
             pictureNoIncline.Visible = !inclinometer;
-            inclinometerPanel.Visible = inclinMonthCalendar.Enabled = inclinometer;
+            inclinometerPanel.Visible = inclinometerPanel.Enabled = inclinMonthCalendar.Enabled = panelIncColors.Enabled = inclinometer;
+            cmdExportInclinometerPDF.Enabled = inclinometer && !MiscOperators.ActiLifeLite;
             if (inclinometer)
             {
                 inclinMonthCalendar.MinDate = DateTime.MinValue.AddYears(1800);
@@ -139,6 +144,9 @@ namespace ShawshankLibrary
                 graphPanel.Controls.Add(graphLabels[d]);
             }
             graphPanel.AutoScroll = true;
+            // In Lite mode the graphs stay hidden behind their NotPro picture.
+            if (MiscOperators.ActiLifeLite)
+                ApplyLicence();
         }
 
         private static Series GraphSeries(string name, string area, DateTime[] times, double[] values, bool enabled, Color color)
@@ -291,9 +299,13 @@ namespace ShawshankLibrary
         private static XImage ChartImage(Control chart, int width, int height)
         {
             var bitmap = new Bitmap(width, height);
+            // Undocked while drawn: a docked chart keeps its panel's width and the image would be cut off.
+            DockStyle dock = chart.Dock;
+            chart.Dock = DockStyle.None;
             chart.Width = width;
             chart.Height = height;
             chart.DrawToBitmap(bitmap, new Rectangle(0, 0, width, height));
+            chart.Dock = dock;
             var stream = new MemoryStream();
             bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
             stream.Position = 0;

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -79,6 +80,13 @@ namespace ShawshankLibrary
             toolStripDevices.BackColor = tabDevices.BackColor;
             menuStrip1.BackColor = BackColor;
             _vaultHandler = new DataVault.DataVaultHandler(vaultTabControl1.Model);
+            // Each colour button starts with a colour of its own: the charts draw their series and lines with it.
+            Button[] colourButtons = { axis1Color, axis2Color, axis3Color, vmColor, StepsColor, HRColor, LuxColor, InclinometerColor, CutPointColor,
+                ActivityColorSleep, LuxColorSleeping, SleepPeriodColor, SleepScoreColor, nhanesDataColor, subjectDataColor, incOffColor, incStandingColor, incSittingColor, incLyingColor };
+            Color[] colours = { Color.RoyalBlue, Color.ForestGreen, Color.DarkOrange, Color.Crimson, Color.Purple, Color.DeepPink, Color.Gold, Color.Teal, Color.Black,
+                Color.SteelBlue, Color.Goldenrod, Color.LightSkyBlue, Color.MediumSeaGreen, Color.Gray, Color.OrangeRed, Color.LightGray, Color.LimeGreen, Color.Orange, Color.SlateBlue };
+            for (int i = 0; i < colourButtons.Length; i++)
+                colourButtons[i].BackColor = colours[i];
             foreach (ToolStripMenuItem menu in menuStrip1.Items.OfType<ToolStripMenuItem>())
             {
                 menu.DropDownOpened += hg;
