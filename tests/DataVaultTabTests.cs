@@ -13,8 +13,8 @@ namespace Tests
     /// <summary>The Data Vault tab's handler: shut by the refusing licence service, then opened by the test's own call against the vault stand-in.</summary>
     public class DataVaultTabTests : IDisposable
     {
-        // The service's address is the one Tests.dll.config names; the store has an address of its own here.
-        const string Service = "http://127.0.0.1:8747/DataVaultService", Store = "http://127.0.0.1:8739/store/";
+        // The service's address is the one Tests.dll.config names; parts go to the store that the client's ObjectStoreUri setting names.
+        const string Service = "http://127.0.0.1:8747/DataVaultService", Store = "http://127.0.0.1:8738/store/";
         readonly string root = Path.Combine(Path.GetTempPath(), "vaulttab-" + Guid.NewGuid().ToString("N"));
         readonly string meta = Path.GetTempFileName(), releases = Path.GetTempFileName();
         readonly LicenceServer.LicenceServer licence;
@@ -30,8 +30,8 @@ namespace Tests
                 System.Net.ServicePointManager.FindServicePoint(new Uri(address)).CloseConnectionGroup(null);
             licence = new LicenceServer.LicenceServer(meta, releases, "http://127.0.0.1:8751/");
             vault = new VaultServer(Path.Combine(root, "server"), Service, Store, 1L << 30, 1L << 31);
+            // A group made the README way: its vault is set up when the handler opens it.
             Directory.CreateDirectory(Path.Combine(root, "server", "groups", "lab"));
-            new Client("lab").SetupVault();
             model.FolderChanged += (f, trail) => { lock (listed) listed.Clear(); return VaultEventResponse.Successful; };
             model.RecordsAddedToVault += records => { lock (listed) listed.AddRange(records); return VaultEventResponse.Successful; };
             model.RecordsRemovedFromQueue += records => { lock (unqueued) unqueued.AddRange(records); return VaultEventResponse.Successful; };
@@ -107,9 +107,35 @@ namespace Tests
             Units.WaitFor(() => File.Exists(Path.Combine(downloads, "night.agd")) && new FileInfo(Path.Combine(downloads, "night.agd")).Length == bytes.Length);
             Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(downloads, "night.agd")));
 
+            // "Replace it?" Yes: the new night.agd takes the old one's place.
+            model.UploadOverwite += record => true;
+            File.WriteAllBytes(local, bytes.Take(1000).ToArray());
+            model.OnAddRecordsToQueueFromUI(new List<IVaultRecord> { new SimpleVaultFile(new FileInfo(local)) });
+            Units.WaitFor(() => { lock (unqueued) return unqueued.Count == 2; });
+            Assert.Equal(1000, Listed("night.agd").Size);
+
+            // A file above a part (8 MB) goes up in parts, whose folder the store keeps; one queued behind it is cancelled.
+            string big = Path.Combine(root, "big.bin"), small = Path.Combine(root, "small.bin");
+            var data = new byte[9 << 20];
+            new Random(1).NextBytes(data);
+            File.WriteAllBytes(big, data);
+            File.WriteAllBytes(small, new byte[10]);
+            var later = new SimpleVaultFile(new FileInfo(small));
+            model.OnAddRecordsToQueueFromUI(new List<IVaultRecord> { new SimpleVaultFile(new FileInfo(big)), later });
+            Assert.True(model.OnCancelFileInQueueFromUI(later).Success);
+            Units.WaitFor(() => { lock (unqueued) return unqueued.Count == 4; });
+            Assert.Equal("Cancelled", later.Status);
+            Assert.True(Directory.Exists(Path.Combine(root, "server", "store", "parts")));
+            Assert.NotNull(Listed("big.bin"));
+            Assert.Null(Listed("small.bin"));
+
             Assert.True(model.OnRenameRecordRequested(Listed("night.agd"), "night1.agd").Success);
             Assert.NotNull(Listed("night1.agd"));
+            int updates = 0;
+            model.ModelUpdated += () => updates++;
             Assert.True(model.OnRemoveRecordInVaultFromUI(Listed("night1.agd")).Success);
+            // The tab is told of the plan after a delete.
+            Assert.True(updates > 0 && model.VaultPlanTotalFiles == 1);
             Assert.True(model.OnChangeFolderRequested(model.CurrentFolder).Success);
             Assert.Null(Listed("night1.agd"));
         }

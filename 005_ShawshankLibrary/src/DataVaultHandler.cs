@@ -25,6 +25,8 @@ namespace ShawshankLibrary.DataVault
         private List<S3File> files = new List<S3File>();
         private readonly List<IVaultRecord> queue = new List<IVaultRecord>();
         private readonly Dictionary<IVaultRecord, ClientUploadFileRequest> uploading = new Dictionary<IVaultRecord, ClientUploadFileRequest>();
+        /// <summary>The vault file that an upload replaces ("Replace it?" Yes).</summary>
+        private readonly Dictionary<IVaultRecord, S3File> replacing = new Dictionary<IVaultRecord, S3File>();
         private Thread worker;
 
         /// <summary>Mono's WCF client breaks under concurrent calls: the vault is asked one request at a time.</summary>
@@ -98,9 +100,8 @@ namespace ShawshankLibrary.DataVault
                     client.DeleteFolders(new[] { record.GetFolder() });
                 else
                     client.RemoveFile(record.GetFile());
-                Refresh();
-                model.OnRecordsRemovedFromVault(new List<IVaultRecord> { f });
-                return VaultEventResponse.Successful;
+                // The folder is listed again: the list, the tree and the plan follow the delete.
+                return Reload();
             });
             model.MoveRecords += (records, destination) => Answer(() =>
             {
@@ -126,7 +127,13 @@ namespace ShawshankLibrary.DataVault
             };
             model.AddRecordsToQueueFromUI += Enqueue;
             model.CancelFileInQueueFromUI += Cancel;
-            Answer(() => ChangeFolder(null));
+            // A membership's vault is set up the first time it is opened.
+            Answer(() =>
+            {
+                if (!client.IsVaultSetup())
+                    client.SetupVault();
+                return ChangeFolder(null);
+            });
         }
 
         /// <summary>Runs a request; a failure is reported through ExceptionOccurred and answered as failed.</summary>
@@ -249,6 +256,9 @@ namespace ShawshankLibrary.DataVault
                 }
                 if (exists && !model.OnUploadOverwrite(record))
                     continue;
+                if (exists)
+                    lock (queue)
+                        replacing[record] = files.FirstOrDefault(f => f.FolderID == (folder == null ? 0 : folder.FolderID) && f.FileName == Path.GetFileName(record.Name));
                 record.Tag = folder;
                 record.Status = "Queued";
                 added.Add(record);
@@ -274,6 +284,11 @@ namespace ShawshankLibrary.DataVault
                     running.Cancelled = true;
                 else if (!queue.Remove(record))
                     return VaultEventResponse.Failed;
+                else
+                {
+                    record.Status = "Cancelled";
+                    replacing.Remove(record);
+                }
             }
             model.OnRecordsRemovedFromQueue(new List<IVaultRecord> { record });
             return VaultEventResponse.Successful;
@@ -297,13 +312,26 @@ namespace ShawshankLibrary.DataVault
                 record.Transferring = true;
                 record.Status = "Uploading";
                 model.OperationProgressText = "Uploading " + Path.GetFileName(record.Name);
+                S3File replaced;
+                lock (queue)
+                    replacing.TryGetValue(record, out replaced);
                 VaultEventResponse done = Answer(() =>
                 {
-                    client.UploadFile(request, (VaultFolder)record.Tag, Progress);
+                    client.UploadFileMultipart(request, (VaultFolder)record.Tag, -1, -1, Progress);
+                    // The replaced file goes once another of its name is in its folder (an identical one is kept as it was).
+                    if (replaced != null && !request.Cancelled)
+                    {
+                        Refresh();
+                        if (files.Any(f => f.FolderID == replaced.FolderID && f.FileName == replaced.FileName && f.FileID != replaced.FileID))
+                            client.RemoveFile(replaced);
+                    }
                     return VaultEventResponse.Successful;
                 });
                 lock (queue)
+                {
                     uploading.Remove(record);
+                    replacing.Remove(record);
+                }
                 record.Transferring = false;
                 record.Status = request.Cancelled ? "Cancelled" : done.Success ? "Uploaded" : "Failed";
                 Answer(() => Reload());

@@ -79,6 +79,9 @@ namespace ShawshankLibrary
             // Mono paints a transparent tool strip black and a transparent menu bar light: each takes the colour behind it.
             toolStripDevices.BackColor = tabDevices.BackColor;
             menuStrip1.BackColor = BackColor;
+            // The vault's notifications can come before its tab is first shown: its handle is made here, on
+            // the window's thread, so that they are marshalled to it (on a worker thread the tree would never paint).
+            IntPtr vaultTabHandle = vaultTabControl1.Handle;
             _vaultHandler = new DataVault.DataVaultHandler(vaultTabControl1.Model);
             // Each colour button starts with a colour of its own: the charts draw their series and lines with it.
             Button[] colourButtons = { axis1Color, axis2Color, axis3Color, vmColor, StepsColor, HRColor, LuxColor, InclinometerColor, CutPointColor,
