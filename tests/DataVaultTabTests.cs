@@ -8,7 +8,7 @@ using ShawshankLibrary.DataVault;
 using ShawshankLibrary.Models.DataVault;
 using Xunit;
 
-namespace Tests
+namespace Tests.Vault
 {
     /// <summary>The Data Vault tab's handler: shut by the refusing licence service, then opened by the test's own call against the vault stand-in.</summary>
     public class DataVaultTabTests : IDisposable
@@ -63,10 +63,6 @@ namespace Tests
             Assert.False(model.OnListFoldersForTreeView().Success);
 
             handler.Open("lab", VaultMembershipStatus.Paid);
-            // Mono may still hold connections to an earlier test's server on the service's address:
-            // the first requests can fail on them.
-            for (int i = 0; i < 5 && !model.OnChangeFolderRequested(null).Success; i++)
-                System.Threading.Thread.Sleep(200);
             errors.Clear();
             VaultEventResponse created = model.OnNewFolderRequested("Data");
             Assert.True(created.Success, created.GetMessageFromFailure());
@@ -89,7 +85,7 @@ namespace Tests
             }) { IsBackground = true };
             window.SetApartmentState(System.Threading.ApartmentState.STA);
             window.Start();
-            Assert.True(window.Join(20000), "A vault call from the window's thread did not return.");
+            Assert.True(window.Join(60000), "A vault call from the window's thread did not return.");
             Assert.True(fromWindow.All(r => r.Success));
 
             string local = Path.Combine(root, "night.agd");

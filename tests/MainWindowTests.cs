@@ -77,6 +77,8 @@ namespace Tests.Window
                     Directory.CreateDirectory(Path.Combine(bad, "params"));
                     File.WriteAllBytes(Path.Combine(bad, "params", "22"), new byte[] { 9, 0 });
                     Units.WaitFor(() => Application.OpenForms.OfType<DeviceProblemView>().Any(v => Ui(v, () => v.ProblemCount) == 1));
+                    // The problem window lives on the window's thread, the one thread that runs a message loop.
+                    Assert.False(Ui(main, () => Application.OpenForms.OfType<DeviceProblemView>().Single().InvokeRequired));
                 }
                 finally
                 {
