@@ -95,10 +95,13 @@ namespace Tests.Window
                 Call("LoadGraphFile", file);
                 Chart[] charts = Field<Chart[]>("graphCharts");
                 Assert.DoesNotContain(charts, Shown);
+                // Nor is the file's inclinometer view shown.
+                Assert.False(Shown(Field<Control>("inclinometerPanel")));
 
                 MiscOperators.ActiLifeLite = false;
                 Call("ApplyLicence");
                 Assert.All(charts, c => Assert.True(Shown(c)));
+                Assert.True(Shown(Field<Control>("inclinometerPanel")));
                 Assert.False(Shown(Field<Label>("lblLoadingSleep")));
                 Assert.False(Shown(Field<PictureBox>("imgNotPro4")));
             }

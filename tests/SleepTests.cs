@@ -74,19 +74,48 @@ namespace Tests.Window
         }
 
         [Fact]
-        public void TheTabScoresAutoScoresAndShowsAPeriod()
+        public void TheTabScoresAutoScoresEditsAddsAndLoadsAnotherFile()
         {
             var main = new Main();
             Func<string, object> field = name => typeof(Main).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
             Action<string, object[]> call = (name, args) => typeof(Main).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, args);
             call("LoadSleepFile", new object[] { file });
-            // The loaded file makes the tools usable.
-            Assert.All(new[] { "panelSleepAlgorithm", "cmdAutoScoreSleep", "cmdSleepAddBed", "sleepGroupBox", "cmdSaveSleepReport" }, name => Assert.True(((Control)field(name)).Enabled, name));
+            // The loaded file makes the tools usable, the activity and lux colours too.
+            Assert.All(new[] { "panelSleepAlgorithm", "cmdAutoScoreSleep", "cmdSleepAddBed", "sleepGroupBox", "cmdSaveSleepReport", "ActivityColorSleep", "LuxColorSleeping" },
+                name => Assert.True(((Control)field(name)).Enabled, name));
             ((ComboBox)field("cmbSleepScoreFormula")).SelectedIndex = 1;
             call("cmdAutoScoreSleep_Click", new object[] { null, EventArgs.Empty });
-            Assert.Equal(2, ((ListBox)field("sleepTimesList")).Items.Count);
-            Assert.Equal("Total Sleep Time (TST): 465 min", ((Label)field("lblSleepTimeAsleep")).Text);
+            var periods = (ListBox)field("sleepTimesList");
+            var asleep = (Label)field("lblSleepTimeAsleep");
+            Assert.Equal(2, periods.Items.Count);
+            Assert.Equal("Total Sleep Time (TST): 465 min", asleep.Text);
             Assert.Equal(3, ((Panel)field("dualPanel")).Controls.Count);
+
+            // "edit..." shows the in-bed pickers in place of the label; the second click applies them.
+            // (The window is not shown: the group box stands alone, so the pickers' visibility is their own.)
+            ((Control)field("sleepGroupBox")).Parent = null;
+            var inBedTime = (DateTimePicker)field("inBedTime");
+            call("linkEditSleepInBed_LinkClicked", new object[] { null, null });
+            Assert.True(inBedTime.Visible);
+            Assert.False(((Label)field("lblInBedDisplay")).Visible);
+            inBedTime.Value = inBedTime.Value.AddMinutes(30);
+            call("linkEditSleepInBed_LinkClicked", new object[] { null, null });
+            Assert.False(inBedTime.Visible);
+            Assert.Equal("Total Sleep Time (TST): 435 min", asleep.Text);
+
+            // A period typed in the pickers is added between the nights and selected.
+            DateTime nap = noon.AddDays(1);
+            ((DateTimePicker)field("inBedDate")).Value = ((DateTimePicker)field("outBedDate")).Value = nap.Date;
+            inBedTime.Value = nap;
+            ((DateTimePicker)field("outBedTime")).Value = nap.AddHours(2);
+            call("cmdSleepAddBed_Click", new object[] { null, EventArgs.Empty });
+            Assert.Equal(1, periods.SelectedIndex);
+            Assert.Equal(nap.ToString("g"), ((Label)field("lblInBedDisplay")).Text);
+            Assert.Equal("Total Sleep Time (TST): 0 min", asleep.Text);
+
+            // Another file loads with its own, empty, period list.
+            call("LoadSleepFile", new object[] { file });
+            Assert.Empty(periods.Items);
             main.Dispose();
         }
     }

@@ -142,30 +142,12 @@ namespace ShawshankLibrary.DataVault
             try
             {
                 lock (vaultLock)
-                    return WithoutContext(request);
+                    return ProtectionInterface.WithoutContext(request);
             }
             catch (Exception e) when (e is DataVaultException || e is CommunicationException || e is TimeoutException || e is IOException || e is UnauthorizedAccessException || e is System.Net.WebException)
             {
                 model.OnExceptionOccurred(e, !(e is DataVaultException) || ((DataVaultException)e).SubmitBug);
                 return new VaultEventResponse<List<IVaultRecord>> { Success = false, Exception = e };
-            }
-        }
-
-        /// <summary>
-        /// Mono's HTTP client posts a reply to the calling thread's synchronization context: the
-        /// window's thread, blocked waiting for that reply, would never get it. Vault calls run without it.
-        /// </summary>
-        private static T WithoutContext<T>(Func<T> call)
-        {
-            SynchronizationContext context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(null);
-            try
-            {
-                return call();
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(context);
             }
         }
 
@@ -247,7 +229,7 @@ namespace ShawshankLibrary.DataVault
                 bool exists;
                 try
                 {
-                    exists = WithoutContext(() => client.FileExists(Path.GetFileName(record.Name), folder));
+                    exists = ProtectionInterface.WithoutContext(() => client.FileExists(Path.GetFileName(record.Name), folder));
                 }
                 catch (DataVaultException e)
                 {

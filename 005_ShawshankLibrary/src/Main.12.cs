@@ -87,10 +87,10 @@ namespace ShawshankLibrary
             ConvertFiles(PickFiles(AGDFilter, true), ".mat", FileConversions.AGDToMatlab);
         }
 
-        /// <summary>Asks a number (the epoch length, the axis count); null when cancelled.</summary>
-        private int? AskNumber(string question, int minimum, int maximum, int value)
+        /// <summary>Asks a number (the epoch length, the axis count) under the menu item's name; null when cancelled.</summary>
+        private int? AskNumber(string title, string question, int minimum, int maximum, int value)
         {
-            using (var form = new Form { Text = "Raw to Epoch", Size = new System.Drawing.Size(340, 130), FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterParent })
+            using (var form = new Form { Text = title, Size = new System.Drawing.Size(340, 130), FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterParent })
             {
                 var number = new NumericUpDown { Minimum = minimum, Maximum = maximum, Value = value, Left = 220, Top = 12, Width = 90 };
                 var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Left = 220, Top = 50, Width = 90 };
@@ -105,8 +105,8 @@ namespace ShawshankLibrary
             string[] files = PickFiles(filter, true);
             if (files.Length == 0)
                 return;
-            int? epoch = AskNumber("Epoch length (seconds):", 1, 240, Properties.Settings.Default.DownloadEpochLength);
-            int? axes = epoch.HasValue ? AskNumber("Axes (1 or 3):", 1, 3, 3) : null;
+            int? epoch = AskNumber(rawToEpochToolStripMenuItem.Text, "Epoch length (seconds):", 1, 240, Properties.Settings.Default.DownloadEpochLength);
+            int? axes = epoch.HasValue ? AskNumber(rawToEpochToolStripMenuItem.Text, "Axes (1 or 3):", 1, 3, 3) : null;
             if (axes.HasValue)
                 ConvertFiles(files, "_epochs.agd", (raw, agd) => FileConversions.RawToAGD(raw, agd, epoch.Value, axes.Value));
         }
@@ -134,7 +134,7 @@ namespace ShawshankLibrary
         private void reintegrateToolStripMenuItem_Click(object sender, EventArgs e)
         {
             string[] files = PickFiles(AGDFilter, true);
-            int? epoch = files.Length > 0 ? AskNumber("New epoch length (seconds):", 1, 3600, 60) : null;
+            int? epoch = files.Length > 0 ? AskNumber(reIntegrateToolStripMenuItem.Text, "New epoch length (seconds):", 1, 3600, 60) : null;
             if (epoch.HasValue)
                 ConvertFiles(files, "_" + epoch + "sec.agd", (agd, target) => FileConversions.Reintegrate(agd, target, epoch.Value));
         }

@@ -42,6 +42,7 @@ namespace ShawshankLibrary
             sleepAGD = agd;
             sleepScoreData = new SleepScoreCalculation(agd);
             sleepPeriods.Clear();
+            sleepTimesList.Items.Clear();
             minuteInDouble = 1.0 / 1440;
             sleepDateTimes = sleepScoreData.Minutes.Select(m => m.Date).Distinct().ToArray();
             linkSleepFile.Text = filename;
@@ -56,7 +57,7 @@ namespace ShawshankLibrary
             // A loaded file makes the tab's tools usable, and shows its charts and statistics.
             dualPanel.Visible = sleepGroupBox.Visible = true;
             panelSleepAlgorithm.Enabled = optActoGramView.Enabled = optNormalView.Enabled = cmdSleepEachEpoch.Enabled = LuxScale.Enabled = ActivityScale.Enabled =
-                cmdSaveSleepReport.Enabled = sleepGroupBox.Enabled = cmdSleepRemoveBed.Enabled = cmdSleepAddBed.Enabled = cmdAutoScoreSleep.Enabled =
+                cmdSaveSleepReport.Enabled = sleepGroupBox.Enabled = ActivityColorSleep.Enabled = LuxColorSleeping.Enabled = cmdSleepRemoveBed.Enabled = cmdSleepAddBed.Enabled = cmdAutoScoreSleep.Enabled =
                 lblActScale.Enabled = chkSleepShowLux.Enabled = lblTxtScale.Enabled = lblSleepLux.Enabled = pictureLuxInfo.Enabled = true;
             ShowSleepPeriods();
         }
@@ -204,9 +205,12 @@ namespace ShawshankLibrary
                 MessageBoxActiLife.Show("Out of bed must come after in bed.", "Sleep Analysis", this);
                 return;
             }
-            sleepPeriods.Add(new SleepTime { InBedTime = inBed, OutBedTime = outBed });
+            var added = new SleepTime { InBedTime = inBed, OutBedTime = outBed };
+            sleepPeriods.Add(added);
             sleepPeriods.Sort((a, b) => a.InBedTime.CompareTo(b.InBedTime));
             ShowSleepPeriods();
+            // The new period is selected, its statistics shown.
+            sleepTimesList.SelectedIndex = sleepPeriods.IndexOf(added);
         }
 
         private void SetSleepPeriod(SleepTime period, DateTime inBed, DateTime outBed)
@@ -243,8 +247,6 @@ namespace ShawshankLibrary
         {
             SleepPeriodStatistics s = SelectedSleepStatistics();
             Func<double, string> minutes = m => Math.Round(m) + " min";
-            lblSleepInBed.Text = "In Bed: " + (s == null ? "" : s.InBed.ToString("g"));
-            lblSleepOutBed.Text = "Out Bed: " + (s == null ? "" : s.OutBed.ToString("g"));
             lblSleepOnset.Text = "Sleep Onset: " + (s == null || s.Onset == null ? "" : s.Onset.Value.ToString("g"));
             lblSleepLatency.Text = "Latency: " + (s == null ? "" : minutes(s.LatencyMinutes));
             lblSleepEfficiency.Text = "Efficiency: " + (s == null ? "" : s.Efficiency.ToString("0.##") + "%");
@@ -278,9 +280,18 @@ namespace ShawshankLibrary
             deleteCurrentSleepPeriod_Click(sender, e);
         }
 
+        /// <summary>"edit..." shows that time's pickers in place of its label; the second click applies them (true) and shows the label again.</summary>
+        private static bool EditBedTime(Label display, DateTimePicker date, DateTimePicker time)
+        {
+            bool apply = date.Visible;
+            date.Visible = time.Visible = !apply;
+            display.Visible = apply;
+            return apply;
+        }
+
         private void linkEditSleepInBed_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            if (sleepTimesList.SelectedIndex >= 0)
+            if (EditBedTime(lblInBedDisplay, inBedDate, inBedTime) && sleepTimesList.SelectedIndex >= 0)
             {
                 SleepTime period = sleepPeriods[sleepTimesList.SelectedIndex];
                 SetSleepPeriod(period, inBedDate.Value.Date + inBedTime.Value.TimeOfDay, period.OutBedTime);
@@ -289,7 +300,7 @@ namespace ShawshankLibrary
 
         private void linkEditSleepOutBed_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            if (sleepTimesList.SelectedIndex >= 0)
+            if (EditBedTime(lblOutBedDisplay, outBedDate, outBedTime) && sleepTimesList.SelectedIndex >= 0)
             {
                 SleepTime period = sleepPeriods[sleepTimesList.SelectedIndex];
                 SetSleepPeriod(period, period.InBedTime, outBedDate.Value.Date + outBedTime.Value.TimeOfDay);

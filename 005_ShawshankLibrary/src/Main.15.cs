@@ -76,6 +76,9 @@ namespace ShawshankLibrary
                 inclinMonthCalendar.SetDate(days.First().Key);
                 ShowInclinometerDay(days.First().Key);
             }
+            // In Lite mode the inclinometer view stays hidden behind its NotPro picture too.
+            if (MiscOperators.ActiLifeLite)
+                ApplyLicence();
         }
 
         /// <summary>The secondary series' values and running maximum (0 taken as 1), by the radio buttons; null for None.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.ServiceModel;
+using System.Threading;
 using Shawshank;
 using ShawshankLibrary.ActiLifeWebServicesV4;
 
@@ -38,6 +39,24 @@ namespace ShawshankLibrary
             get { return ProductKey.Length <= 4 ? ProductKey : new string('*', ProductKey.Length - 4) + ProductKey.Substring(ProductKey.Length - 4); }
         }
 
+        /// <summary>
+        /// Mono's HTTP client posts a reply to the calling thread's synchronization context: the
+        /// window's thread, blocked waiting for that reply, would never get it. The program's web-service calls run without it.
+        /// </summary>
+        internal static T WithoutContext<T>(Func<T> call)
+        {
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return call();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
         /// <summary>Runs a call on a new client; null (and LastAnswer says why) when the service does not answer.</summary>
         private Response? Call(Func<ActiLifeWebServicesSoapClient, Response> call)
         {
@@ -46,7 +65,7 @@ namespace ShawshankLibrary
                 var client = new ActiLifeWebServicesSoapClient();
                 try
                 {
-                    Response answer = call(client);
+                    Response answer = WithoutContext(() => call(client));
                     LastAnswer = answer.ToString();
                     client.Close();
                     return answer;

@@ -14,13 +14,13 @@ namespace ShawshankLibrary
                 client = new ActiLifeVersionServiceSoapClient();
             try
             {
-                ServiceData latest = client.Latest(ProtectionInterface.ProductKey);
+                ServiceData latest = ProtectionInterface.WithoutContext(() => client.Latest(ProtectionInterface.ProductKey));
                 if (latest == null || new Version(latest.Version) <= current)
                 {
                     client.Close();
                     return "This program (version " + current + ") is up to date.";
                 }
-                ServiceData[] notes = client.GetReleaseNotes(1);
+                ServiceData[] notes = ProtectionInterface.WithoutContext(() => client.GetReleaseNotes(1));
                 client.Close();
                 return "Version " + latest.Version + " is available (this is " + current + ").\r\n\r\n" +
                        (notes != null && notes.Length > 0 ? notes[0].ReleaseNotes : "");
