@@ -15,6 +15,8 @@ namespace DataVaultServer
         public VaultServer(string root, string serviceAddress = "http://127.0.0.1:8737/DataVaultService",
             string storeAddress = "http://127.0.0.1:8738/store/", long sizeLimit = 1L << 30, long maxFileSize = 1L << 31)
         {
+            // Mono's service host waits for requests on pool threads: at the pool's minimum its replies starve for seconds.
+            ThreadPool.SetMinThreads(32, 32);
             var service = new VaultService(root, storeAddress, sizeLimit, maxFileSize);
             host = new ServiceHost(service, new Uri(serviceAddress));
             host.AddServiceEndpoint(typeof(DataVaultClient.Service.IDataVaultService),

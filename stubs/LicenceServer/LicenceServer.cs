@@ -8,6 +8,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
+using System.Threading;
 using System.Xml.Serialization;
 using ShawshankLibrary.ActiLifeBlackListService;
 using ShawshankLibrary.ActiLifeVersionService;
@@ -102,6 +103,8 @@ namespace LicenceServer
 
         public LicenceServer(string metaFile, string releasesFile, string baseAddress = "http://127.0.0.1:8741/", string blacklistFile = null)
         {
+            // Mono's service host waits for requests on pool threads: at the pool's minimum its replies starve for seconds.
+            ThreadPool.SetMinThreads(32, 32);
             blacklist = new ServiceHost(new BlacklistService(blacklistFile), new Uri(baseAddress + "Blacklist"));
             blacklist.AddServiceEndpoint(typeof(BlacklistSoap), new BasicHttpBinding(), "");
             blacklist.Open();
