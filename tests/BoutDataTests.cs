@@ -77,6 +77,21 @@ namespace Tests.Window
         }
 
         [Fact]
+        public void ZeroEpochRulesKeepTheBouts()
+        {
+            var bouts = new BoutData(new AGDdata(file));
+            // No tolerance leaves the end rule's buffer empty.
+            bouts.CalculateBouts(10, true, 1952, 99999, true, 0, true, false, 0, 1, false, false);
+            Assert.Equal(new[] { start.AddMinutes(20), start.AddMinutes(100) }, bouts.boutStartDateTime);
+            Assert.Equal(new[] { TimeSpan.FromMinutes(20), TimeSpan.FromMinutes(30) }, bouts.boutLength);
+
+            // Five in-range epochs to start; the end moves to the newest of three zero epochs, the last one read.
+            bouts.CalculateBouts(10, true, 1952, 99999, true, 2, true, false, 5, 3, false, false);
+            Assert.Equal(new[] { start.AddMinutes(20), start.AddMinutes(100) }, bouts.boutStartDateTime);
+            Assert.Equal(new[] { start.AddMinutes(42), start.AddMinutes(132) }, bouts.boutStopDateTime);
+        }
+
+        [Fact]
         public void RefusesAFileThatIsNoAgd()
         {
             File.WriteAllText(file, "not a database");

@@ -136,6 +136,7 @@ namespace Tests
 
                 List<byte[]> chunks = connection.FastRead(Interface.LUN_EEPROM).Select(c => (byte[])c.Clone()).ToList();
                 Assert.Equal(eeprom, chunks.Single());
+                Assert.Equal(new byte[] { 7, 0, 1, 2, 3 }, connection.FastRead(Interface.LUN_SRAM).Single());
 
                 Directory.Delete(Path.Combine(temp, "devices", "device1"), true);
                 Assert.Throws<DeviceException>(() => connection.Get(Interface.ADDRESS_SPACE_READONLY, Interface.VAR_LOG_SIZE, out value));
@@ -146,6 +147,13 @@ namespace Tests
         {
             public readonly List<AntState> States = new List<AntState>();
             public byte[] Transferred;
+            public int Beacons;
+
+            protected override void ChannelResponseHandler(ANT_Managed_Library.ANT_Response response)
+            {
+                Interlocked.Increment(ref Beacons);
+                base.ChannelResponseHandler(response);
+            }
 
             protected override void OnStateChanged()
             {
@@ -173,6 +181,19 @@ namespace Tests
             finder.EndScan();
             Assert.Equal(File.ReadAllBytes(Path.Combine(data, "ant-sensors", "305419896", "directory")), finder.Transferred);
             Assert.Contains(AntFinder.AntState.Connected, finder.States);
+        }
+
+        [Fact]
+        public void DisposingTheFinderWhileScanningClosesTheRadio()
+        {
+            var finder = new Finder();
+            finder.BeginScan();
+            Units.WaitFor(() => finder.Beacons > 0);
+            finder.Dispose();
+            Thread.Sleep(300);
+            int heard = finder.Beacons;
+            Thread.Sleep(500);
+            Assert.Equal(heard, finder.Beacons);
         }
     }
 }

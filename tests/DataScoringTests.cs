@@ -132,9 +132,12 @@ namespace Tests.Window
         public void WorkbookHasItsSheetsAndNamesMonday()
         {
             string workbook = Path.ChangeExtension(file, ".xlsx");
+            // Monday 08:00 to Tuesday 10:59, 3000 counts at 08:20-08:39 on both days.
+            Write(60, Enumerable.Range(0, 1620).Select(m => m % 1440 >= 20 && m % 1440 < 40 ? 3000 : 0).ToArray());
+            DataScoringData data = Score(Parameters(EEFormula.FreedsonVM, METFormula.Freedson));
             try
             {
-                new BatchViewReport().CreateExcelFile(workbook, new List<DataScoringData> { Score(Parameters(EEFormula.FreedsonVM, METFormula.Freedson)) },
+                new BatchViewReport().CreateExcelFile(workbook, new List<DataScoringData> { data },
                     Parameters(EEFormula.FreedsonVM, METFormula.Freedson), true, true, true, false);
                 using (var package = new ExcelPackage(new FileInfo(workbook)))
                 {
@@ -145,6 +148,12 @@ namespace Tests.Window
                     int summary = daily.Cells[1, 1, 1, 100].Last(c => Equals(c.Value, "Day of Week")).Start.Column;
                     Assert.Equal(System.Globalization.DateTimeFormatInfo.CurrentInfo.DayNames[1], daily.Cells[2, summary].Value);
                     Assert.Equal(1, Convert.ToInt32(daily.Cells[2, summary + 1].Value));
+                    // The hourly summary's METs for 08:00 average that hour's two rows.
+                    ExcelWorksheet hourly = package.Workbook.Worksheets["Hourly"];
+                    int hours = hourly.Cells[1, 1, 1, 100].Last(c => Equals(c.Value, "Hour")).Start.Column;
+                    double[] eight = data.Hours.Select((h, i) => i).Where(i => data.Hours[i].Hour == 8 && data.HoursWithWearTime[i]).Select(i => data.metData.HourMETRates[i]).ToArray();
+                    Assert.Equal(2, eight.Length);
+                    Assert.Equal(Math.Round(eight.Average(), 1), Convert.ToDouble(hourly.Cells[2 + 8, hours + 2].Value));
                 }
             }
             finally

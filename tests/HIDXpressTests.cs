@@ -101,7 +101,7 @@ namespace Tests
                 byte[] frame = new byte[65];
                 frame[1] = HIDXpressType.CSTRING;
                 Assert.True(device.Write(frame));
-                Assert.Equal(HIDXpressResult.BAD_CRC, device.Read()[0]);
+                Assert.Equal(HIDXpressResult.BAD_CRC, device.Read()[1]);
             }
         }
 

@@ -69,6 +69,14 @@ namespace Tests.Window
                     Assert.Equal("1.0.0", Ui(main, () => grid[1, 5].Value));
                     Assert.EndsWith("1 Devices Connected", Ui(main, () => main.Text));
 
+                    // After its grid updates, each click on the unit's checkbox reaches the commands at once: enabled while it is checked.
+                    var init = (ToolStripItem)typeof(Main).GetField("toolStripInit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+                    MethodInfo mouseClick = typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance);
+                    var box = new MouseEventArgs(MouseButtons.Left, 1, 5, Ui(main, () => grid.Rows[0].Height) + 5, 0);
+                    Units.WaitFor(() => Ui(main, () => ((Device)grid.Rows[1].Tag).SetCheckBox));
+                    for (int n = 0; n < 2; n++)
+                        Assert.True(Ui(main, () => { mouseClick.Invoke(grid, new object[] { box }); return init.Enabled == (bool)grid[1, 0].Value; }));
+
                     Directory.Delete(Path.Combine(units.Folder, "a"), true);
                     Units.WaitFor(() => Ui(main, () => grid.RowsCount == 1));
 

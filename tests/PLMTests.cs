@@ -53,6 +53,9 @@ namespace Tests.Window
             PLMModel model = PLMControl.Analyze(null, file, Axis.Axis1, "Pat", Gender.Male, "restless", new DateTime(1980, 1, 1), periods);
             Assert.Equal(46, model.Age);
             Assert.Equal(5, model.AveragePLMI, 6);
+            // A missing leg's statistics may also come as null.
+            var right = periods.Select(p => PLMSleepPeriodStats.Analyze(new AGDdata(file).ReadEpochs(), Axis.Axis1, p)).ToList();
+            Assert.Equal(5, new PLMModel(null, new AGDdata(file), null, right, "Pat", Gender.Male, "", new DateTime(1980, 1, 1), periods).AveragePLMI, 6);
             string html = model.GenerateHTMLReport();
             Assert.Contains("<td>46</td>", html);
             Assert.Contains("<td>restless</td>", html);

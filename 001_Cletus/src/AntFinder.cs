@@ -99,12 +99,15 @@ namespace Cletus {
         }
 
         /// <summary>
-        /// Copies the set into an array first, so enumerating is unaffected when the receive
-        /// handler changes the set later.
+        /// Copies the set into an array first, under the set's lock, so enumerating is unaffected
+        /// when the receive handler changes the set later.
         /// </summary>
         public IEnumerable<AntRecord> GetRecords() {
-            AntRecord[] tmp = new AntRecord[list_.Count];
-            list_.CopyTo(tmp);
+            AntRecord[] tmp;
+            lock (list_) {
+                tmp = new AntRecord[list_.Count];
+                list_.CopyTo(tmp);
+            }
 
             foreach (var r in tmp)
                 yield return r;
@@ -148,13 +151,16 @@ namespace Cletus {
                 if (0x51 == rc) {
                     var record = new AntRecord(BitConverter.ToUInt32(response.getDataPayload(), 4));
 
-                    // True when the serial number is new, even though the name says otherwise.
-                    var known = !list_.Contains(record);
+                    bool known;
+                    lock (list_) {
+                        // True when the serial number is new, even though the name says otherwise.
+                        known = !list_.Contains(record);
 
-                    // Remove then Add replaces the stored record, which refreshes LastBeaconTime;
-                    // Add on its own would keep the old entry.
-                    list_.Remove(record);
-                    list_.Add(record);
+                        // Remove then Add replaces the stored record, which refreshes LastBeaconTime;
+                        // Add on its own would keep the old entry.
+                        list_.Remove(record);
+                        list_.Add(record);
+                    }
 
                     if (known) OnRecordAdded(record);
                 }
@@ -226,6 +232,7 @@ namespace Cletus {
             if (null != host_) {
                 if (ANT_Managed_Library.ANTFS.State.ANTFS_STATE_TRANSPORT == host_.GetStatus())
                     host_.Disconnect();
+                host_.Dispose();
                 host_ = null;
             }
 
@@ -243,6 +250,10 @@ namespace Cletus {
 
         public virtual void Dispose()
         {
+            if (null != host_) host_.Dispose();
+            host_ = null;
+            if (null != device_) device_.Dispose();
+            device_ = null;
             Disposed = true;
         }
 

@@ -66,9 +66,9 @@ namespace Cletus
 
         internal void ParseEeprom(Stream stream)
         {
-            // Only one Read call is made, so a stream that returns fewer than 2048 bytes leaves
-            // the rest of the block zero and the fields below are parsed from those zeros.
-            var eeprom = new byte[2048]; stream.Read(eeprom, 0, eeprom.Length);
+            // Reads until the 2048-byte block is full or the stream ends.
+            var eeprom = new byte[2048];
+            for (int read = 0, n; read < eeprom.Length && (n = stream.Read(eeprom, read, eeprom.Length - read)) > 0; read += n) ;
 
             System.Text.Encoding enc = new System.Text.ASCIIEncoding();
             // The first 13 bytes are decoded as ASCII into the serial number, and any padding

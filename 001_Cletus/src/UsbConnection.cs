@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using LibUsbDotNet;
 using LibUsbDotNet.Main;
@@ -168,12 +169,12 @@ namespace Cletus
             if (!status) throw new DeviceException(UsbDevice.LastErrorString);
 
             while (true) {
-                // Reads stop on the first error, including the 100 ms timeout. The same buffer is
-                // yielded on every pass and overwritten by the next read, so callers must copy it
-                // first, and it is always the full 2048 bytes whatever count was returned.
+                // Reads stop on the first error, including the 100 ms timeout. A full read yields
+                // the same buffer on every pass, overwritten by the next read, so callers must copy
+                // it first; a shorter read yields only the count bytes received.
                 var ec = reader_.Read(buf, 100, out count);
                 if (ec != ErrorCode.None) break;
-                yield return buf;
+                yield return count == buf.Length ? buf : buf.Take(count).ToArray();
             }
         }
     }

@@ -230,7 +230,7 @@ namespace DataVaultClient
             }
             if (file == null)
             {
-                throw new ArgumentNullException("File request model cannot be null.", "file");
+                throw new ArgumentNullException("file", "File request model cannot be null.");
             }
             if (string.IsNullOrEmpty(file.FilePath))
             {
@@ -607,7 +607,7 @@ namespace DataVaultClient
             }
             if (file == null)
             {
-                throw new ArgumentNullException("File request model cannot be null.", "file");
+                throw new ArgumentNullException("file", "File request model cannot be null.");
             }
             if (string.IsNullOrEmpty(file.FilePath))
             {

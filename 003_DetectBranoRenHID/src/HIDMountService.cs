@@ -86,10 +86,10 @@ namespace DetectBranoRenHID
 
             // Runs after the poll loop ends on stop, so every mount point this service made is
             // deleted before the worker exits.
-            var keys = _devices.Keys;
-            if (keys.Any())
+            lock (_deviceLock)
             {
-                lock (_deviceLock)
+                var keys = _devices.Keys;
+                if (keys.Any())
                 {
                     foreach (string s in keys.ToArray())
                     {
@@ -106,7 +106,9 @@ namespace DetectBranoRenHID
         {
             _hidManager.FindDevicePaths();
             
-            var newDevices = _hidManager._paths.Where(x => !_devices.ContainsKey(x));
+            // The dictionary is read under the lock, as the mount threads write to it.
+            string[] newDevices;
+            lock (_deviceLock) newDevices = _hidManager._paths.Where(x => !_devices.ContainsKey(x)).ToArray();
             foreach (string s in newDevices)
             {
                 lock (_deviceLock)
@@ -122,7 +124,8 @@ namespace DetectBranoRenHID
                 ThreadPool.QueueUserWorkItem((x) => { this.AddDevice(threadPath); } );
             }
 
-            var removed = _devices.Keys.Where(x => !_hidManager._paths.Contains(x));
+            string[] removed;
+            lock (_deviceLock) removed = _devices.Keys.Where(x => !_hidManager._paths.Contains(x)).ToArray();
             if (removed.Any())
             {
                 lock (_deviceLock)
@@ -142,7 +145,7 @@ namespace DetectBranoRenHID
             StringBuilder volumeGuid = new StringBuilder(260);
             // Retries once a second until the volume is mounted or the device drops out of the
             // dictionary, since its volume may not be ready when the HID path first appears.
-            while (_devices.ContainsKey(devicePath))
+            while (IsKnown(devicePath))
             {
                 if (NeoHidToVolumeGuid(devicePath, volumeGuid))
                 {
@@ -204,6 +207,11 @@ namespace DetectBranoRenHID
                 }
                 Thread.Sleep(1000);
             }
+        }
+
+        private bool IsKnown(string devicePath)
+        {
+            lock (_deviceLock) return _devices.ContainsKey(devicePath);
         }
 
         private void RemoveDevice(object p)

@@ -158,14 +158,15 @@ namespace HIDXpress
                         byte[] param3 = new byte[7];
                         param3[0] = 0x0D;
 
-                        param3[1] = (byte)DateTime.Now.Month;
-                        param3[2] = (byte)DateTime.Now.Day;
+                        DateTime now = DateTime.Now;
+                        param3[1] = (byte)now.Month;
+                        param3[2] = (byte)now.Day;
                         // The year travels as an offset from 2000 in one byte. For example, 2023
                         // is sent as 23. Years outside 2000 to 2255 wrap around.
-                        param3[3] = (byte)(DateTime.Now.Year - 2000);
-                        param3[4] = (byte)DateTime.Now.Hour;
-                        param3[5] = (byte)DateTime.Now.Minute;
-                        param3[6] = (byte)DateTime.Now.Second;
+                        param3[3] = (byte)(now.Year - 2000);
+                        param3[4] = (byte)now.Hour;
+                        param3[5] = (byte)now.Minute;
+                        param3[6] = (byte)now.Second;
 
                         buffer = param3;
 
@@ -288,13 +289,16 @@ namespace HIDXpress
                         break;
                 }
 
-                // The value goes out in a second report, without the write-enable header. The
-                // first byte of the reply is returned as the HIDXpressResult.
-                WriteFramed(buffer);
+                // The value goes out in a second report, without the write-enable header. Byte 1
+                // of the reply, after the report byte, is returned as the HIDXpressResult.
+                if (WriteFramed(buffer) == false)
+                {
+                    throw new IOException("HID Write Failed: Unable to write to the HID Device");
+                }
                 result = Read();
 
                 // Return the result of the write:  HIDXpressResult
-                return result[0];
+                return result[1];
             }
             else
             {

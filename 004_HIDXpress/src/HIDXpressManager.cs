@@ -49,8 +49,10 @@ namespace HIDXpress
 
         public static void ClearDevices()
         {
-            // This runs without the lock that the other methods take on _devices.
-            _devices.Clear();
+            lock (_devices)
+            {
+                _devices.Clear();
+            }
         }
 
         private static IEnumerable<HIDHolder> GetHIDEnumerator()

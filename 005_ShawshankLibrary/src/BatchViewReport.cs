@@ -501,6 +501,7 @@ namespace ShawshankLibrary
                     AGDStats[] dayStats = new AGDStats[24];
                     double[] day_totalkcals = new double[24];
                     double[] day_totalMET = new double[24];
+                    int[] day_rowsMET = new int[24];
                     long[] day_totalBoutsStarting = new long[24];
                     double[] day_totalBoutTime = new double[24];
                     double[] day_totalBoutCounts = new double[24];
@@ -583,6 +584,7 @@ namespace ShawshankLibrary
                                     {
                                         ws.Cells[row, column++].Value = Math.Round(scoringData[subject].metData.HourMETRates[i], 2);
                                         day_totalMET[scoringData[subject].Hours[i].Hour] += scoringData[subject].metData.HourMETRates[i];
+                                        day_rowsMET[scoringData[subject].Hours[i].Hour]++;
                                     }
                                     if (parameters.boutCalculated)
                                     {
@@ -690,9 +692,9 @@ namespace ShawshankLibrary
                         }
                         if (parameters.metCalculated)
                         {
-                            // The summed MET rate is divided by scoringData.Count. For example, a
-                            // sum of 9.0 over 3 entries is written as 3.0.
-                            ws.Cells[row, column++].Value = Math.Round(day_totalMET[j] / scoringData.Count, 1);
+                            // The summed MET rate is divided by the number of rows that added to it.
+                            // For example, a sum of 9.0 over 3 rows is written as 3.0.
+                            ws.Cells[row, column++].Value = Math.Round(day_totalMET[j] / Math.Max(1, day_rowsMET[j]), 1);
                         }
                         if (parameters.boutCalculated)
                         {
@@ -944,6 +946,7 @@ namespace ShawshankLibrary
                     dayStats = new AGDStats[7];
                     day_totalkcals = new double[7];
                     day_totalMET = new double[7];
+                    day_rowsMET = new int[7];
                     day_totalBoutsStarting = new long[7];
                     day_totalBoutTime = new double[7];
                     day_totalBoutCounts = new double[7];
@@ -1030,6 +1033,7 @@ namespace ShawshankLibrary
                                     {
                                         ws.Cells[row, column++].Value = Math.Round(scoringData[subject].metData.DayMETRates[i], 2);
                                         day_totalMET[dayOfWeek - 1] += scoringData[subject].metData.DayMETRates[i];
+                                        day_rowsMET[dayOfWeek - 1]++;
                                     }
                                     if (parameters.boutCalculated)
                                     {
@@ -1114,7 +1118,7 @@ namespace ShawshankLibrary
                         }
                         if (parameters.metCalculated)
                         {
-                            ws.Cells[row, column++].Value = Math.Round(day_totalMET[i] / scoringData.Count, 1);
+                            ws.Cells[row, column++].Value = Math.Round(day_totalMET[i] / Math.Max(1, day_rowsMET[i]), 1);
                         }
                         if (parameters.boutCalculated)
                         {

@@ -254,8 +254,8 @@ namespace ShawshankLibrary {
 
             int epochCount = 0;
             List <double> epochRecord = new List <double>();
-            // The ring buffer holds two slots per tolerance minute; it is empty when tolerance is
-            // under one minute, and the zero checks further down index into it.
+            // The ring buffer holds two slots per tolerance minute; it stays empty when tolerance
+            // is under one minute, and the zero checks further down index into it.
             for (int i = 0; i < (int) boutToleranceLength.TotalMinutes * 2; i++) {
                 epochRecord.Add(0);
             }
@@ -285,11 +285,13 @@ namespace ShawshankLibrary {
                         nonFittingEpochs++;
                     }
                     if (use10ConsectutiveEpochs) {
-                        epochRecord.RemoveAt(0);
                         epochRecord.Add(counts);
-                        // During the first startEpochsMustBeZero epochs any nonzero count ends the
-                        // scan immediately.
-                        if ((epochCount++ < startEpochsMustBeZero) && (counts != 0)) {
+                        if (epochRecord.Count > (int) boutToleranceLength.TotalMinutes * 2) {
+                            epochRecord.RemoveAt(0);
+                        }
+                        // During the first startEpochsMustBeZero epochs any off-range epoch ends
+                        // the scan immediately.
+                        if ((epochCount++ < startEpochsMustBeZero) && (nonFittingEpochs != 0)) {
                             break;
                         }
                     }
@@ -316,7 +318,7 @@ namespace ShawshankLibrary {
                             zeroCount = 0;
                         }
                         if (zeroCount >= endEpochsMustBeZero) {
-                            newStopTime = newStopTime.AddMinutes((-1 * (i - 9)));
+                            newStopTime = newStopTime.AddSeconds(-1 * (i - (endEpochsMustBeZero - 1)) * agdFile.EpochLengthInSeconds);
                             tempGoodEpoch = newStopTime.Ticks;
                             break;
                         }

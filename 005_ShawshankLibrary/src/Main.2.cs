@@ -262,7 +262,8 @@ namespace ShawshankLibrary
             // that to happen unless there is a change (even if the change is the same as the current)
             if (!device.SetCheckBox)
             {
-                gridDevices[rowIndex, 0] = new SourceGrid.Cells.CheckBox(null, device.AllowInteraction);
+                // The value is set on the cell that AddDeviceToGrid made, keeping its click controllers.
+                gridDevices[rowIndex, 0].Value = device.AllowInteraction;
                 gridDevices[rowIndex, 0].Editor.EnableEdit = device.AllowInteraction;
                 device.SetCheckBox = true;
             }

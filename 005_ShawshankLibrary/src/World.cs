@@ -12,7 +12,7 @@ namespace ShawshankLibrary
         /// <summary>
         /// Indicates if the World singleton has been initalized
         /// </summary>
-        public static bool Initialized = false;
+        public static volatile bool Initialized = false;
 
         /// <summary>
         /// Metrics object

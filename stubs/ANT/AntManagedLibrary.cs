@@ -166,9 +166,10 @@ namespace ANT_Managed_Library.ANTFS
 
     /// <summary>
     /// An ANT-FS host session: finds a sensor by serial, authenticates, downloads its directory and
-    /// then the sensor ends the session. Each step answers through OnResponse on a pool thread.
+    /// then the sensor ends the session. Each step answers through OnResponse on a pool thread;
+    /// a disposed host answers no more.
     /// </summary>
-    public class ANTFS_Host
+    public class ANTFS_Host : IDisposable
     {
         public event EventHandler<ANTFS_EventArgs> OnResponse;
 
@@ -243,14 +244,25 @@ namespace ANT_Managed_Library.ANTFS
             state = State.ANTFS_STATE_IDLE;
         }
 
+        public void Dispose()
+        {
+            lock (pending)
+            {
+                disposed = true;
+                pending.Clear();
+            }
+        }
+
         readonly Queue<Response?> pending = new Queue<Response?>();
-        bool raising;
+        bool raising, disposed;
 
         // Steps are answered one after another on one pool thread, each after the previous handler returned.
         void Raise(Response? response)
         {
             lock (pending)
             {
+                if (disposed)
+                    return;
                 pending.Enqueue(response);
                 if (raising)
                     return;

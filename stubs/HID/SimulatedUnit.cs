@@ -75,7 +75,7 @@ namespace HIDXpress
             {
                 if (writeEnabled >= 0)
                 {
-                    reply[0] = TakeValue(writeEnabled, report);
+                    reply[1] = TakeValue(writeEnabled, report);
                     writeEnabled = -1;
                 }
                 else if (report[1] != 0x3F && report[1] != 0x3D)

@@ -80,10 +80,10 @@ namespace ShawshankLibrary.Models
 
         private void CalculatePLMData()
         {
-            // One period per night from whichever leg has more entries. sleepTimes must hold at
-            // least this many entries, and a leg list that is non-empty but shorter than the other
-            // will fail on indexing.
-            this.TotalSleepPeriods = Math.Max(leftLegStats.Count, rightLegStats.Count);
+            // One period per night from whichever leg has more entries; a missing (null) leg has
+            // none. sleepTimes must hold at least this many entries, and a leg list that is
+            // non-empty but shorter than the other will fail on indexing.
+            this.TotalSleepPeriods = Math.Max(leftLegStats == null ? 0 : leftLegStats.Count, rightLegStats == null ? 0 : rightLegStats.Count);
             this.TotalPLMMovements = 0;
             this._periods = new List<PLMSleepPeriod>(this.TotalSleepPeriods);
 

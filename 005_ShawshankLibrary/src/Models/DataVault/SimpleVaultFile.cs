@@ -13,6 +13,7 @@ namespace ShawshankLibrary.Models.DataVault
         private bool _serverSide = false; //was this a server-side object or a local passed in object?
         [NonSerialized] private object _tag; //extra items used to persist things like tags and parent nodes for Vault Management and Progress Window
         private int _uniqueId = -1; //has no actual ties to the database, but is used by serialized objects. 
+        private static readonly Random _ids = new Random(); //one generator, so files made in the same tick get different ids
 
         /// <summary>
         /// Machine, user and clock come from the process creating the object, so a deserialized
@@ -25,7 +26,7 @@ namespace ShawshankLibrary.Models.DataVault
             User = Environment.UserName;
             UploadType = "Manual";
             // The id falls in 0 to 1999999 and is never -1 after construction.
-            _uniqueId = new Random().Next(0, 2000000);
+            lock (_ids) _uniqueId = _ids.Next(0, 2000000);
         }
         /// <summary>
         /// Name holds the full path and Size the byte length read when this object is built; a new
@@ -35,7 +36,7 @@ namespace ShawshankLibrary.Models.DataVault
         {
             Name = f.FullName;
             Size = f.Length;
-            _uniqueId = new Random().Next(0, 2000000);
+            lock (_ids) _uniqueId = _ids.Next(0, 2000000);
         }
         public string Name { get; set; }
         public string Computer { get; set; }
