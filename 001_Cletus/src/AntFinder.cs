@@ -74,7 +74,7 @@ namespace Cletus {
             // Device number 0 acts as a wildcard, so beacons from any sensor with type 1 and
             // transmission type 5 are received.
             finderChannel_.setChannelID(0x0000, false, 0x01, 0x05);
-            finderChannel_.setChannelPeriod((ushort)4096);
+            finderChannel_.setChannelPeriod(4096);
             finderChannel_.setChannelFreq(50);
             // A search timeout of 255 keeps the channel searching with no time limit.
             finderChannel_.setChannelSearchTimeout(255);
@@ -151,10 +151,9 @@ namespace Cletus {
                 if (0x51 == rc) {
                     var record = new AntRecord(BitConverter.ToUInt32(response.getDataPayload(), 4));
 
-                    bool known;
+                    bool isNew;
                     lock (list_) {
-                        // True when the serial number is new, even though the name says otherwise.
-                        known = !list_.Contains(record);
+                        isNew = !list_.Contains(record);
 
                         // Remove then Add replaces the stored record, which refreshes LastBeaconTime;
                         // Add on its own would keep the old entry.
@@ -162,7 +161,7 @@ namespace Cletus {
                         list_.Add(record);
                     }
 
-                    if (known) OnRecordAdded(record);
+                    if (isNew) OnRecordAdded(record);
                 }
             }
 

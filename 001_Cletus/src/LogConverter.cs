@@ -73,14 +73,14 @@ namespace Cletus
             System.Text.Encoding enc = new System.Text.ASCIIEncoding();
             // The first 13 bytes are decoded as ASCII into the serial number, and any padding
             // bytes are kept in the string.
-            serialNumber = enc.GetString(eeprom, 0, 13);
+            serialNumber = enc.GetString(eeprom, 0, Interface.SERIAL_NUMBER_SIZE);
             // A single byte, so the rate is 0 to 255 samples per second; zero later divides by
             // zero in the tick and modulo arithmetic.
             sampleRate = eeprom[110];
             UInt32 unixTime = BitConverter.ToUInt32(eeprom, 164);
             startTime = DeviceUtilities.DateTime.FromUnixTime(unixTime);
 
-            byte mode = (byte)eeprom[175];
+            byte mode = eeprom[175];
 
             // Mode 2 takes the stop time from the download time, so Parse must set downloadTime
             // before calling this method.
@@ -134,7 +134,7 @@ namespace Cletus
             {
                 var item = new Data<float[]>(timestamp + TimeSpan.FromSeconds(seconds), new float[3]);
 
-                for (int axisOffset = 0; axisOffset < 3; ++axisOffset) {
+                for (int axisOffset = 0; axisOffset < Interface.NUM_AXES; ++axisOffset) {
 
                     UInt16 i;
                     // An even nibble position takes a full byte as the high 8 bits and the next
@@ -162,7 +162,7 @@ namespace Cletus
 
                     // The divisor gives the scale, so the 12-bit range of -2048 to 2047 maps to
                     // about -6.0 to +6.0.
-                    item.Value[axisOffset] = (float)((Int16)i) / 341F;          //341 was determined through successful lab comparisons
+                    item.Value[axisOffset] = (Int16)i / Interface.ACTIVITY_SCALE_FACTOR;          //341 was determined through successful lab comparisons
                     
                 }
                 
@@ -193,14 +193,14 @@ namespace Cletus
                         case LogRecord.Battery:
                             // The battery payload is a little-endian Int16 divided by 1000, so
                             // 3700 becomes 3.7.
-                            var batteryItem = new Data<float>(record.Header.TimeStamp, (float)BitConverter.ToInt16(record.Payload, 0) / 1000F);
+                            var batteryItem = new Data<float>(record.Header.TimeStamp, BitConverter.ToInt16(record.Payload, 0) / 1000F);
 
                             if (batteryItem.Key > batteryKeyMax) batteryKeyMax = batteryItem.Key;
                             battery.Enqueue(ref batteryItem);
                             break;
 
                         case LogRecord.HeartRate:
-                            var heartRateItem = new Data<byte>(record.Header.TimeStamp, (byte)record.Payload[0]);
+                            var heartRateItem = new Data<byte>(record.Header.TimeStamp, record.Payload[0]);
 
                             if (heartRateItem.Key > heartRateKeyMax) heartRateKeyMax = heartRateItem.Key;
                             heartRate.Enqueue(ref heartRateItem);
@@ -208,7 +208,7 @@ namespace Cletus
 
                         case LogRecord.OpticalLight:
                             // The light value is the raw Int16 with no scaling applied.
-                            var lightItem = new Data<float>(record.Header.TimeStamp, (float)BitConverter.ToInt16(record.Payload, 0));
+                            var lightItem = new Data<float>(record.Header.TimeStamp, BitConverter.ToInt16(record.Payload, 0));
 
                             if (lightItem.Key > luxKeyMax) luxKeyMax = lightItem.Key;
                             lux.Enqueue(ref lightItem);
@@ -216,7 +216,7 @@ namespace Cletus
 
                         case LogRecord.Temperature:
                             // The temperature value is in tenths, so 253 becomes 25.3.
-                            var temperatureItem = new Data<float>(record.Header.TimeStamp, (float)BitConverter.ToInt16(record.Payload, 0) / 10F);
+                            var temperatureItem = new Data<float>(record.Header.TimeStamp, BitConverter.ToInt16(record.Payload, 0) / 10F);
 
                             if (temperatureItem.Key > temperatureKeyMax) temperatureKeyMax = temperatureItem.Key;
                             temperature.Enqueue(ref temperatureItem);
@@ -250,7 +250,7 @@ namespace Cletus
             writer.Write("Serial Number: " + serialNumber + "\n");
             writer.Write("Start Time: " + startTime.ToString("hh:mm:ss tt") + "\n");
             writer.Write("Start Date: " + startTime.ToString("M/d/yyyy") + "\n");
-            writer.Write("Epoch Period (hh:mm:ss) " + TimeSpan.FromSeconds(1.0 / (double)sampleRate).ToString() + "\n");
+            writer.Write("Epoch Period (hh:mm:ss) " + TimeSpan.FromSeconds(1.0 / sampleRate).ToString() + "\n");
             writer.Write("Download Time " + downloadTime.ToString("hh:mm:ss tt") + "\n");
             writer.Write("Download Date " + downloadTime.ToString("M/d/yyyy") + "\n");
             writer.Write("Current Memory Address: ??\n");
@@ -354,52 +354,52 @@ namespace Cletus
             {
                 if (heartRate.Peek(0).Key > startTime)
                 {
-                    var item = new Data<byte>(startTime, (byte)0);
+                    var item = new Data<byte>(startTime, 0);
                     heartRate.Enqueue(ref item);
                 }
 
                 if (heartRateKeyMax < stopTime)
                 {
-                    var item = new Data<byte>(stopTime, (byte)0);
+                    var item = new Data<byte>(stopTime, 0);
                     heartRate.Enqueue(ref item);
                 }
             }
             else
             {
-                var item = new Data<byte>(startTime, (byte)0);
+                var item = new Data<byte>(startTime, 0);
                 heartRate.Enqueue(ref item);
 
-                item = new Data<byte>(stopTime, (byte)0);
+                item = new Data<byte>(stopTime, 0);
                 heartRate.Enqueue(ref item);
             }
 
-            var heartRateItem = new Data<byte>(time, (byte)0);
+            var heartRateItem = new Data<byte>(time, 0);
             var nextHeartRateItem = heartRate.Dequeue();
 
             if (lux.Count > 0)
             {
                 if (lux.Peek(0).Key > startTime)
                 {
-                    var item = new Data<float>(startTime, (float)0);
+                    var item = new Data<float>(startTime, 0F);
                     lux.Enqueue(ref item);
                 }
 
                 if (luxKeyMax < stopTime)
                 {
-                    var item = new Data<float>(stopTime, (float)0);
+                    var item = new Data<float>(stopTime, 0F);
                     lux.Enqueue(ref item);
                 }
             }
             else
             {
-                var item = new Data<float>(startTime, (float)0);
+                var item = new Data<float>(startTime, 0F);
                 lux.Enqueue(ref item);
 
-                item = new Data<float>(stopTime, (float)0);
+                item = new Data<float>(stopTime, 0F);
                 lux.Enqueue(ref item);
             }
 
-            var luxItem = new Data<float>(time, (float)0);
+            var luxItem = new Data<float>(time, 0F);
             var nextLuxItem = lux.Dequeue();
 
             if (temperature.Count > 0)
@@ -428,7 +428,7 @@ namespace Cletus
             var temperatureItem = new Data<float>(time, 0F);
             var nextTemperatureItem = temperature.Dequeue();
 
-            var tick = 1.0 / (double)sampleRate;
+            var tick = 1.0 / sampleRate;
             var seconds = 0.0;
 
             int epochCount = 0; //extra bookkeeping required for round test of 1hz epoch (sec)

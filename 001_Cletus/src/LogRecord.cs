@@ -77,7 +77,7 @@ namespace Cletus {
 
             internal HeaderInfo() {
                 Size = 0;
-                Sync = 0x1E;
+                Sync = SYNC;
                 TimeStamp = DateTime.Now;
                 Type = 0;
             }
@@ -174,7 +174,7 @@ namespace Cletus {
 
                     var chksum = reader.ReadByte();
 
-                    if (result.ChkSum == chksum && 9 > result.Header.Type)
+                    if (result.ChkSum == chksum && Interface.MAX_LOG_TYPE > result.Header.Type)
                         break;
                 }
 

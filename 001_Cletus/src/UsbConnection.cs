@@ -87,8 +87,8 @@ namespace Cletus
             writer.Write(address);
             writer.Write(length);
 
-            var setupPacket = new UsbSetupPacket(0x40, (byte)RequestCode.FlashRead, lun, 0, (int)buf.Capacity);
-            status = device_.ControlTransfer(ref setupPacket, buf.GetBuffer(), (int)buf.Capacity, out count);
+            var setupPacket = new UsbSetupPacket(0x40, (byte)RequestCode.FlashRead, lun, 0, buf.Capacity);
+            status = device_.ControlTransfer(ref setupPacket, buf.GetBuffer(), buf.Capacity, out count);
 
             if (!status) throw new DeviceException(UsbDevice.LastErrorString);
 
@@ -119,8 +119,8 @@ namespace Cletus
             writer.Write(address);
             writer.Write(payload, offset, count);
 
-            var setupPacket = new UsbSetupPacket(0x40, (byte)RequestCode.FlashWrite, lun, 0, (int)buf.Capacity);
-            var status = device_.ControlTransfer(ref setupPacket, buf.GetBuffer(), (int)buf.Capacity, out count);
+            var setupPacket = new UsbSetupPacket(0x40, (byte)RequestCode.FlashWrite, lun, 0, buf.Capacity);
+            var status = device_.ControlTransfer(ref setupPacket, buf.GetBuffer(), buf.Capacity, out count);
 
             if (!status) throw new DeviceException(UsbDevice.LastErrorString);
 
