@@ -363,7 +363,7 @@ namespace DataVaultClient
                 //Now it's time to upload, watching for status requests
                 if (!file.Cancelled && startMultipartResp != null && startMultipartResp.Status != RequestStatus.FileExists)
                 {
-                    Delegate delegatee = null;
+                    WaitCallback uploadPart = null;
 
                     fileId = startMultipartResp.FileID;
                     lock (etags)
@@ -385,7 +385,7 @@ namespace DataVaultClient
                         if (progHandler != null)
                         {
                             Interlocked.Add(ref uploadedSize, (int)delta);
-                            progHandler((long)uploadedSize, (long)totalSize, delta, "");
+                            progHandler(uploadedSize, totalSize, delta, "");
                         }
                     };
 
@@ -419,13 +419,13 @@ namespace DataVaultClient
                             Interlocked.Increment(ref partsRunning);
                             // One WaitCallback is built and reused for every part. The part index
                             // is passed as the state object.
-                            if (delegatee == null)
+                            if (uploadPart == null)
                             {
-                                delegatee = new WaitCallback((o) =>
+                                uploadPart = new WaitCallback((o) =>
                                 {
                                     var part = (int)o;
                                     //Now we have to filestream partSizeBytes bytes starting at partSizeBytes * part
-                                    var parter = part + 1;
+                                    var partNumber = part + 1;
                                     // With 8 MiB parts, index 2 starts at byte 16777216, and the
                                     // last part is cut to whatever bytes remain.
                                     var offset = part * partSizeBytes;
@@ -445,13 +445,13 @@ namespace DataVaultClient
                                         hash = HashCryptUtils.ConvertToBase64(fs.BufferedMD5(offset, size, null));
 
                                         //Authorize for the part, this allows us to add the part month and year to it, plus ourselves to the log.
-                                        AuthorizePartRequest apr = new AuthorizePartRequest() { ObjectKey = GroupIdentifier + "/" + startRequest.StoredMd5hash, GroupIdentifier = GroupIdentifier, PartNumber = parter, MD5 = hash, FileId = fileId };
+                                        AuthorizePartRequest apr = new AuthorizePartRequest() { ObjectKey = GroupIdentifier + "/" + startRequest.StoredMd5hash, GroupIdentifier = GroupIdentifier, PartNumber = partNumber, MD5 = hash, FileId = fileId };
                                         var presignauth = service.AuthorizePart(apr);
                                         HandleServiceResponse(presignauth);
 
                                         // The object key is the group identifier and the stored
                                         // MD5 hash, and it must match the key sent at completion.
-                                        httpRequest = AmazonUtils.BuildUploadPartRequest(GroupIdentifier + "/" + startRequest.StoredMd5hash, presignauth.bucketname, presignauth.uploadid, parter, size, presignauth.partdate, HttpTimeout, presignauth.authorization, hash);
+                                        httpRequest = AmazonUtils.BuildUploadPartRequest(GroupIdentifier + "/" + startRequest.StoredMd5hash, presignauth.bucketname, presignauth.uploadid, partNumber, size, presignauth.partdate, HttpTimeout, presignauth.authorization, hash);
                                         //Dump the data to the stream and get the response
                                         try
                                         {
@@ -474,7 +474,7 @@ namespace DataVaultClient
                                                         // lock. The SortedDictionary keeps them in part
                                                         // order for completion, whatever order the parts
                                                         // finish in.
-                                                        etags.Add(parter, response.Headers["ETag"]);
+                                                        etags.Add(partNumber, response.Headers["ETag"]);
                                                     }
                                                 }
                                             }
@@ -494,7 +494,7 @@ namespace DataVaultClient
                                         //Now we tell the web service the part is complete and get a new auth for the next
                                         if (!file.Cancelled)
                                         {
-                                            CompletePartRequest cpr = new CompletePartRequest() { FileId = fileId, PartNumber = parter, GroupIdentifier = GroupIdentifier };
+                                            CompletePartRequest cpr = new CompletePartRequest() { FileId = fileId, PartNumber = partNumber, GroupIdentifier = GroupIdentifier };
                                             var presigncomplete = service.CompletePart(cpr);
                                             HandleServiceResponse(presigncomplete);
                                         }
@@ -542,7 +542,7 @@ namespace DataVaultClient
                                     }
                                 });
                             }
-                            ThreadPool.QueueUserWorkItem((WaitCallback)delegatee, partCount);
+                            ThreadPool.QueueUserWorkItem(uploadPart, partCount);
                         }
                     }
                     //Then we need to wait until the operation is done. The event is also set whenever
@@ -652,12 +652,12 @@ namespace DataVaultClient
 
                 // The same stream is read twice: once by the hash and once by the copy. The copy
                 // starts at offset 0 and does not rely on the stream's position.
-                using (var orCfs = new FileStream(workingFile.FullName, FileMode.Open, FileAccess.Read, FileShare.Read))
+                using (var workingStream = new FileStream(workingFile.FullName, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     //Get the md5hash.
                     if (!file.Cancelled)
                     {
-                        md5 = HashCryptUtils.ConvertToHuman(orCfs.BufferedMD5());
+                        md5 = HashCryptUtils.ConvertToHuman(workingStream.BufferedMD5());
                     }
 
                     //begin the upload reques
@@ -719,7 +719,7 @@ namespace DataVaultClient
                         {
                             using (Stream writeStream = httpRequest.GetRequestStream())
                             {
-                                orCfs.BufferedCopyTo(writeStream, (int)orCfs.Length, 0, false, progHandler, file);
+                                workingStream.BufferedCopyTo(writeStream, (int)workingStream.Length, 0, false, progHandler, file);
 
                                 if (file.Cancelled)
                                 {

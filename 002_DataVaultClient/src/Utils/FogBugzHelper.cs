@@ -16,23 +16,23 @@ namespace DataVaultClient.Utils
             var email = "reporter@mail.example";
             var name = "Bug Reporter";
             bool isTest = false;
-            string emailBody = null;
+            string subject = null;
             StringBuilder body = new StringBuilder();
             // With a title, the error message goes into the body twice, separated by a blank line.
             if (title != "")
             {
-                emailBody = "DataVaultClient: " + title;
+                subject = "DataVaultClient: " + title;
                 body.Append(e.GetErrorMessage(true) + "\n\n");            
             
             }
             else
             {
                 // Without a title, the error message itself becomes the report subject.
-                emailBody = "DataVaultClient: " + e.GetErrorMessage(true);
+                subject = "DataVaultClient: " + e.GetErrorMessage(true);
             }
 
             body.Append(e.GetErrorMessage(true));
-            BugReport.Submit(fogBugzUrl, name, project, area, email, isTest, "", emailBody, body.ToString());
+            BugReport.Submit(fogBugzUrl, name, project, area, email, isTest, "", subject, body.ToString());
         }
 
     }
