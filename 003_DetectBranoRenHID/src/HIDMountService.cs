@@ -27,7 +27,7 @@ namespace DetectBranoRenHID
         #region Private Data
         private Thread _thread;
         private bool _running;
-        private string _personalFolder;
+        private string _mountFolder;
         private HIDXpressManager _hidManager = new HIDXpressManager();
         private static Dictionary<string, string> _devices = new Dictionary<string, string>();
         private static object _deviceLock = new object();
@@ -64,10 +64,10 @@ namespace DetectBranoRenHID
         public void Worker()
         {
             _running = true;
-            _personalFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\ActiLife\Devices\";
-            if (!Directory.Exists(_personalFolder))
+            _mountFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\ActiLife\Devices\";
+            if (!Directory.Exists(_mountFolder))
             {
-                Directory.CreateDirectory(_personalFolder);
+                Directory.CreateDirectory(_mountFolder);
             }
 
             while (_running)
@@ -118,10 +118,7 @@ namespace DetectBranoRenHID
                     // is harmless.
                     _devices.Add(s, string.Empty);
                 }
-                // Copies the loop variable so the queued work item keeps this path rather than a
-                // later one.
-                string threadPath = s; 
-                ThreadPool.QueueUserWorkItem((x) => { this.AddDevice(threadPath); } );
+                ThreadPool.QueueUserWorkItem((x) => { this.AddDevice(s); } );
             }
 
             string[] removed;
@@ -130,7 +127,7 @@ namespace DetectBranoRenHID
             {
                 lock (_deviceLock)
                 {
-                    foreach (string s in removed.ToArray())
+                    foreach (string s in removed)
                     {
                         RemoveDevice(_devices[s]);
                         _devices.Remove(s);
@@ -139,9 +136,8 @@ namespace DetectBranoRenHID
             }
         }
 
-        private void AddDevice(object Path)
+        private void AddDevice(string devicePath)
         {
-            string devicePath = (string)Path;
             StringBuilder volumeGuid = new StringBuilder(260);
             // Retries once a second until the volume is mounted or the device drops out of the
             // dictionary, since its volume may not be ready when the HID path first appears.
@@ -152,8 +148,8 @@ namespace DetectBranoRenHID
                     string strVolumeGuid = volumeGuid.ToString();
                     // The text between the first "{" and the first "}" of the volume GUID becomes
                     // the folder name, so each volume always gets the same mount folder.
-                    string strSerialNumber = strVolumeGuid.Substring(strVolumeGuid.IndexOf("{") + 1, strVolumeGuid.IndexOf("}") - strVolumeGuid.IndexOf("{") - 1);
-                    string strTargetDirForMount = _personalFolder + strSerialNumber;
+                    string strVolumeId = strVolumeGuid.Substring(strVolumeGuid.IndexOf("{") + 1, strVolumeGuid.IndexOf("}") - strVolumeGuid.IndexOf("{") - 1);
+                    string strTargetDirForMount = _mountFolder + strVolumeId;
 
                     // make sure mount directory exists
                     if (!Directory.Exists(strTargetDirForMount))
@@ -214,13 +210,8 @@ namespace DetectBranoRenHID
             lock (_deviceLock) return _devices.ContainsKey(devicePath);
         }
 
-        private void RemoveDevice(object p)
+        private void RemoveDevice(string strVolumeMountPoint)
         {
-            if (p == null)
-            {
-                return;
-            }
-            string strVolumeMountPoint = (string)p;
             if (string.IsNullOrEmpty(strVolumeMountPoint))
             {
                 return;
