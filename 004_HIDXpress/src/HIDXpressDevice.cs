@@ -88,7 +88,7 @@ namespace HIDXpress
             // switch below still receives -1, so it falls to the default case and sends a
             // null-typed value.
             if (parameter == -1)
-                buffer[2] = 39;
+                buffer[2] = NeoParameters.DEVICE_FIRMWARE_UPDATE;
             else
                 buffer[2] = (byte)parameter;
 
@@ -127,7 +127,7 @@ namespace HIDXpress
                         // byte and the CRC.
                         byte[] param1 = new byte[2];
 
-                        param1[0] = 0x0C;  // bool type
+                        param1[0] = HIDXpressType.BOOL;
 
                         // The cast throws InvalidCastException if input is not a bool.
                         if ((bool)(input) == true)
@@ -147,7 +147,7 @@ namespace HIDXpress
                         // therefore sends just the type byte and a terminator.
                         byte[] param2 = new byte[2 + inputBytes.Length];
 
-                        param2[0] = 0x09;  // String type
+                        param2[0] = HIDXpressType.CSTRING;
 
                         Buffer.BlockCopy(inputBytes, 0, param2, 1, inputBytes.Length);
                         buffer = param2;
@@ -156,7 +156,7 @@ namespace HIDXpress
                     // This parameter ignores input and always sends the host's local clock.
                     case NeoParameters.CURRENT_DATETIME:
                         byte[] param3 = new byte[7];
-                        param3[0] = 0x0D;
+                        param3[0] = HIDXpressType.DATETIME;
 
                         DateTime now = DateTime.Now;
                         param3[1] = (byte)now.Month;
@@ -176,7 +176,7 @@ namespace HIDXpress
                     case NeoParameters.STOP_DATETIME:
                     case NeoParameters.CALIBRATION_DATETIME:
                         byte[] param4 = new byte[7];
-                        param4[0] = 0x0D;
+                        param4[0] = HIDXpressType.DATETIME;
 
                         // The cast throws if input is not a boxed DateTime.
                         DateTime dt = (DateTime)input;
@@ -201,13 +201,13 @@ namespace HIDXpress
                     case NeoParameters.TEST_OUTPUT_2:
                         byte[] param5 = new byte[3];
 
-                        param5[0] = 0x0B;
+                        param5[0] = HIDXpressType.ENUM;
 
                         // Enumeration values are sent as 16 bits, but only the low byte of input
                         // is kept. The high byte is always 0.
                         param5[1] = (byte)((int)input);
 
-                        param5[2] = (byte)0x00;
+                        param5[2] = 0x00;
 
                         buffer = param5;
 
@@ -232,7 +232,7 @@ namespace HIDXpress
                     case NeoParameters.DEVICE_FIRMWARE_UPDATE_CRC:
                         byte[] param6 = new byte[3];
 
-                        param6[0] = (byte)0x03;
+                        param6[0] = HIDXpressType.U16;
 
                         // Little-endian: the low byte goes first. For example, 0x1234 is sent as
                         // 0x34, 0x12. Bits above 16 are dropped.
@@ -252,7 +252,7 @@ namespace HIDXpress
                         // 01.
                         byte[] param7 = new byte[5];
 
-                        param7[0] = (byte)0x05;
+                        param7[0] = HIDXpressType.U32;
 
                         param7[1] = (byte)((int)input);
 
@@ -269,7 +269,7 @@ namespace HIDXpress
                     case NeoParameters.BOARD_REVISION:
                         byte[] param8 = new byte[2];
 
-                        param8[0] = (byte)0x01;
+                        param8[0] = HIDXpressType.U8;
 
                         // Only the low 8 bits of input are sent. For example, 300 is sent as 44.
                         param8[1] = (byte)((int)input);
@@ -282,7 +282,7 @@ namespace HIDXpress
                         // Parameters with no case here get a NULL-typed value.
                         byte[] param9 = new byte[2];
 
-                        param9[0] = 0;
+                        param9[0] = HIDXpressType.NULL;
 
                         buffer = param9;
 
@@ -309,15 +309,15 @@ namespace HIDXpress
         /// <summary>
         /// Internal function: Writes buffer using HID link layer protocol to device
         /// </summary>
-        /// <param name="Buffer">Buffered data using the HID link layer protocol</param>
+        /// <param name="buffer">Buffered data using the HID link layer protocol</param>
         /// <returns>Returns true if successful</returns>
-        public bool Write(byte[] Buffer)
+        public bool Write(byte[] buffer)
         {
             // Sends one 65-byte report as is, with no framing. Every failure throws, so this
             // method never returns false.
             Hid.OutputReportViaInterruptTransfer oReport = new Hid.OutputReportViaInterruptTransfer();
 
-            if (!oReport.Write(Buffer, WriteHandle))
+            if (!oReport.Write(buffer, WriteHandle))
             {
                 int error = Marshal.GetLastWin32Error();
                 // This is expected from an Interrupt transfer, it means the write is waiting for completion asynchrously 
@@ -353,20 +353,20 @@ namespace HIDXpress
         /// <summary>
         /// Internal function: Writes buffer framed with the HID link layer protocol
         /// </summary>
-        /// <param name="Buffer">Buffered data to write (not framed)</param>
+        /// <param name="buffer">Buffered data to write (not framed)</param>
         /// <returns>Returns true on success</returns>
-        public bool WriteFramed(byte[] Buffer)
+        public bool WriteFramed(byte[] buffer)
         {
             // CCIT-CRC Calculation 
             byte[] text = new byte[65];
             // Offset 1 leaves report byte 0 as 0. The CRC covers only the unframed value, not that
             // leading byte.
-            Buffer.CopyTo(text, 1);
-            int crc = _crc.ComputeChecksum(Buffer);
+            buffer.CopyTo(text, 1);
+            int crc = _crc.ComputeChecksum(buffer);
             // The CRC follows the data high byte first. For example, 0xABCD is sent as AB, CD. The
             // value plus its 2 CRC bytes must fit in 64 bytes.
-            text[Buffer.Length + 1] = (byte)(crc / 256); // Upper (MSB)
-            text[Buffer.Length + 2] = (byte)(crc % 256); // Lower (LSB) so CRC[n-2] RS CRC[n-1]
+            text[buffer.Length + 1] = (byte)(crc / 256); // Upper (MSB)
+            text[buffer.Length + 2] = (byte)(crc % 256); // Lower (LSB) so CRC[n-2] RS CRC[n-1]
 
             Hid.OutputReportViaInterruptTransfer oReport = new Hid.OutputReportViaInterruptTransfer();
 
@@ -416,29 +416,29 @@ namespace HIDXpress
             // result null and type -1.
             switch (returnData[1])
             {
-                case 0:               // Successfull read
+                case HIDXpressResult.OK:               // Successfull read
                     // The type byte in the reply follows HIDXpressType. The payload starts at byte
                     // 3.
                     switch (returnData[2])
                     {
-                        case 0:       // Null type
+                        case HIDXpressType.NULL:       // Null type
                             {
-                                type = 0;
+                                type = HIDXpressType.NULL;
                             }
                             break;
 
-                        case 1:       // Unsigned Byte
+                        case HIDXpressType.U8:       // Unsigned Byte
                             {
-                                type = 1;
+                                type = HIDXpressType.U8;
                                 int i = returnData[3];
                                 result = i;
                             }
                             break;
 
-                        case 2:       // Signed Byte
+                        case HIDXpressType.I8:       // Signed Byte
                             {
-                                type = 2;
-                                int i = (int)returnData[3];
+                                type = HIDXpressType.I8;
+                                int i = returnData[3];
                                 if (i > 127)
                                 {
                                     // Two's complement. For example, 0xFF becomes -1.
@@ -448,17 +448,17 @@ namespace HIDXpress
                             }
                             break;
 
-                        case 3:       // Unsigned Unit16
+                        case HIDXpressType.U16:       // Unsigned Unit16
                             {
-                                type = 3;
-                                int i = (int)((int)returnData[3] + (int)(returnData[4] * 256));
+                                type = HIDXpressType.U16;
+                                int i = returnData[3] + returnData[4] * 256;
                                 result = i;
                             }
                             break;
 
-                        case 4:       // Signed Unit16
+                        case HIDXpressType.I16:       // Signed Unit16
                             {
-                                type = 4;
+                                type = HIDXpressType.I16;
                                 // BitConverter uses the host's byte order, which is little-endian
                                 // on Windows. That matches the order the device sends.
                                 int iSigned = System.BitConverter.ToInt16(returnData, 3);
@@ -467,9 +467,9 @@ namespace HIDXpress
                             }
                             break;
 
-                        case 5:       // Unsigned Unit32
+                        case HIDXpressType.U32:       // Unsigned Unit32
                             {
-                                type = 5;
+                                type = HIDXpressType.U32;
                                 // Widened to Int64 so callers receive a signed 64-bit type.
                                 Int64 i = System.BitConverter.ToUInt32(returnData, 3);
 
@@ -477,36 +477,36 @@ namespace HIDXpress
                             }
                             break;
 
-                        case 6:       // Signed Unit32
+                        case HIDXpressType.I32:       // Signed Unit32
                             {
-                                type = 6;
+                                type = HIDXpressType.I32;
                                 Int32 i = System.BitConverter.ToInt32(returnData, 3);
 
                                 result = i;
                             }
                             break;
 
-                        case 7:       // Unsigned Unit64
+                        case HIDXpressType.U64:       // Unsigned Unit64
                             {
-                                type = 7;
+                                type = HIDXpressType.U64;
                                 UInt64 i = System.BitConverter.ToUInt64(returnData, 3);
 
                                 result = i;
                             }
                             break;
 
-                        case 8:       // Signed Unit64
+                        case HIDXpressType.I64:       // Signed Unit64
                             {
-                                type = 8;
+                                type = HIDXpressType.I64;
                                 Int64 i = System.BitConverter.ToInt64(returnData, 3);
 
                                 result = i;
                             }
                             break;
 
-                        case 9:       // String C
+                        case HIDXpressType.CSTRING:       // String C
                             {
-                                type = 9;
+                                type = HIDXpressType.CSTRING;
                                 result = "";
                                 // Stop at the end of the buffer if we don't see a 0 termination
                                 for (int i = 3; i < returnData.Length && returnData[i] != 0x00; i++)
@@ -518,28 +518,28 @@ namespace HIDXpress
                             }
                             break;
 
-                        case 10:       // Buffered Data
+                        case HIDXpressType.BUFFER:       // Buffered Data
                             {
                                 // The type is reported, but result stays null for buffered data.
-                                type = 10;
+                                type = HIDXpressType.BUFFER;
                                 // We can not currently support this, it would have to be a handler defined in a wrapping class
                                 // As a result, it should not be marshaled here.
                             }
                             break;
 
-                        case 11:      // Enumeration type
+                        case HIDXpressType.ENUM:      // Enumeration type
                             {
-                                type = 11;
+                                type = HIDXpressType.ENUM;
                                 // Enumerations come back as 16 bits, low byte first, even though
                                 // writes set only the low byte.
-                                int i = (int)((int)returnData[3] + (int)(returnData[4] * 256));
+                                int i = returnData[3] + returnData[4] * 256;
                                 result = i;
                             }
                             break;
 
-                        case 12:      // Boolean type
+                        case HIDXpressType.BOOL:      // Boolean type
                             {
-                                type = 12;
+                                type = HIDXpressType.BOOL;
                                 bool b = false;
                                 // Only the exact value 1 reads as true. Any other nonzero byte
                                 // reads as false.
@@ -551,14 +551,14 @@ namespace HIDXpress
                             }
                             break;
 
-                        case 13:      // DateTime type
+                        case HIDXpressType.DATETIME:      // DateTime type
                             {
-                                type = 13;
+                                type = HIDXpressType.DATETIME;
                                 int month  = returnData[3];
                                 int day    = returnData[4];
                                 // The year comes back as an offset from 2000, the same as on
                                 // write.
-                                int year   = (int)returnData[5] + 2000;
+                                int year   = returnData[5] + 2000;
                                 int hour   = returnData[6];
                                 int minute = returnData[7];
                                 int second = returnData[8];
@@ -572,8 +572,7 @@ namespace HIDXpress
                                 {
                                     // An impossible date, such as month 0, becomes
                                     // DateTime.MinValue instead of throwing.
-                                    DateTime d = new DateTime(1, 1, 1, 0, 0, 0);
-                                    result = d;
+                                    result = DateTime.MinValue;
                                 }
                             }
                             break;
@@ -587,37 +586,37 @@ namespace HIDXpress
                     }
                     break;
 
-                case 1:               // Invalid ID
+                case HIDXpressResult.INVALID_ID:            // Invalid ID
                     // Invalid ID
                     result = null;  // Null Return
                     break;
 
-                case 2:               // Access Denied
+                case HIDXpressResult.ACCESS_DENIED:               // Access Denied
                     // Access Denied
                     result = null;  // Null Return
                     break;
 
-                case 3:               // Wrong Type
+                case HIDXpressResult.WRONG_TYPE:               // Wrong Type
                     // Wrong type
                     result = null;  // Null Return
                     break;
 
-                case 4:               // Out of Range
+                case HIDXpressResult.OUT_OF_RANGE:               // Out of Range
                     // Out of range
                     result = null;  // Null Return
                     break;
 
-                case 5:               // Bad CRC
+                case HIDXpressResult.BAD_CRC:               // Bad CRC
                     // Bad CRC
                     result = null;  // Null Return
                     break;
 
-                case 6:               // Not Supported
+                case HIDXpressResult.NOT_SUPPORTED:               // Not Supported
                     // Not Supported
                     result = null;
                     break;
 
-                case 7:               // Unknown Error
+                case HIDXpressResult.UNKNOWN_ERROR:               // Unknown Error
                     // Unknown error
                     result = null;  // Null Return
                     break;
@@ -648,11 +647,11 @@ namespace HIDXpress
 
             // The buffer is always a new 65-byte array. If no report arrives, its contents depend
             // on how the transfer class fills it.
-            byte[] Buffer = new byte[65];
+            byte[] buffer = new byte[65];
 
-            oInputReportViaInterruptTransfer.Read(Handle, ReadHandle, WriteHandle, ref bDataReceived, ref Buffer, ref bMessageWasCancelled);
+            oInputReportViaInterruptTransfer.Read(Handle, ReadHandle, WriteHandle, ref bDataReceived, ref buffer, ref bMessageWasCancelled);
 
-            return Buffer;
+            return buffer;
         }
         #endregion
     }

@@ -1,4 +1,3 @@
-using HIDXpress;
 using Microsoft.Win32.SafeHandles;
 using System;
 using System.Collections.Generic;
@@ -121,7 +120,7 @@ namespace HIDXpress
 
         public static int GetNumberDevices()
         {
-            int neo = 0;
+            int count = 0;
 
             try
             {
@@ -130,14 +129,14 @@ namespace HIDXpress
                 {
                     // Counts every matching interface, including ones that have no volume and
                     // would never appear in GetDevices.
-                    neo++;
+                    count++;
                 }
             }
             catch (Exception)
             {
                 // Couldn't run HID or Device Management API function, assume we have no usb devices on the bus
             }
-            return neo;
+            return count;
         }
 
         private static Dictionary<string, HIDXpressDevice> _devices = new Dictionary<string, HIDXpressDevice>();
