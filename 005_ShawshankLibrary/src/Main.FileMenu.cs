@@ -139,7 +139,7 @@ namespace ShawshankLibrary
                 ConvertFiles(files, "_" + epoch + "sec.agd", (agd, target) => FileConversions.Reintegrate(agd, target, epoch.Value));
         }
 
-        /// <summary>The viewer and the GT3X form open only outside Lite mode, as Main.2.cs's own checks do.</summary>
+        /// <summary>The viewer and the GT3X form open only outside Lite mode, as Main.DeviceGrid.cs's own checks do.</summary>
         private void aGDPreviewToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (MiscOperators.ActiLifeLite)
