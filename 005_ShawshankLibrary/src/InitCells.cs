@@ -20,9 +20,9 @@ namespace ShawshankLibrary
 
 		public PopupMenu()
 		{
-			menu.MenuItems.Add("Use Serial Number", Menu1_Click);
-			menu.MenuItems.Add("Use Device Info", Menu2_Click);
-            menu.MenuItems.Add("Clear", Menu3_Click);
+			menu.MenuItems.Add("Use Serial Number", UseSerialNumber_Click);
+			menu.MenuItems.Add("Use Device Info", UseDeviceInfo_Click);
+            menu.MenuItems.Add("Clear", Clear_Click);
 		}
 
 		public override void OnMouseUp(CellContext sender, MouseEventArgs e)
@@ -40,19 +40,19 @@ namespace ShawshankLibrary
 			}
 		}
 
-		private void Menu1_Click(object sender, System.EventArgs e)
+		private void UseSerialNumber_Click(object sender, System.EventArgs e)
 		{
 			// The third argument selects the source: 0 serial number, 1 device info, 2 clear,
 			// matching the menu item order.
 			InitializeDevicesNames.UpdateName(row, column, 0);
 		}
 
-		private void Menu2_Click(object sender, System.EventArgs e)
+		private void UseDeviceInfo_Click(object sender, System.EventArgs e)
 		{
             InitializeDevicesNames.UpdateName(row, column, 1);
 		}
 
-		private void Menu3_Click(object sender, System.EventArgs e)
+		private void Clear_Click(object sender, System.EventArgs e)
 		{
             InitializeDevicesNames.UpdateName(row, column, 2);
 		}		

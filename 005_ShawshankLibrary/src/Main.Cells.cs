@@ -25,7 +25,7 @@ namespace ShawshankLibrary
 			}
 		}
 
-		private static void hg(object o, System.EventArgs args)
+		private static void MenuDropDownOpened(object o, System.EventArgs args)
 		{
 			// Exact type match, not "is": a subclass of ToolStripMenuItem is ignored and keeps its
 			// colour. A null sender would throw here.
@@ -33,9 +33,9 @@ namespace ShawshankLibrary
 			((System.Windows.Forms.ToolStripMenuItem)o).ForeColor =
 				System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.ControlText);
 		}
-		private static void hh(object o, System.EventArgs args)
+		private static void MenuDropDownClosed(object o, System.EventArgs args)
 		{
-			// Sets the light grey fixed colour; hg restores the system ControlText colour, so the
+			// Sets the light grey fixed colour; MenuDropDownOpened restores the system ControlText colour, so the
 			// pair toggles between them.
 			if (o.GetType() != typeof(System.Windows.Forms.ToolStripMenuItem)) return;
 			((System.Windows.Forms.ToolStripMenuItem)o).ForeColor =

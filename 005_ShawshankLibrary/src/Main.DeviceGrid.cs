@@ -73,7 +73,6 @@ namespace ShawshankLibrary
             gridDevices[rowIndex, 6] = new SourceGrid.Cells.Cell("", typeof(string));
             SourceGrid.Cells.Editors.TextBox btb = new SourceGrid.Cells.Editors.TextBox(typeof(double));
             DevAge.ComponentModel.Converter.NumberTypeConverter myConvert = new DevAge.ComponentModel.Converter.NumberTypeConverter(typeof(double));
-            myConvert = new DevAge.ComponentModel.Converter.NumberTypeConverter(typeof(double));
             myConvert.Format = "#.00";
             btb.TypeConverter = myConvert;
             btb.EnableEdit = false;

@@ -92,8 +92,8 @@ namespace ShawshankLibrary
                 colourButtons[i].BackColor = colours[i];
             foreach (ToolStripMenuItem menu in menuStrip1.Items.OfType<ToolStripMenuItem>())
             {
-                menu.DropDownOpened += hg;
-                menu.DropDownClosed += hh;
+                menu.DropDownOpened += MenuDropDownOpened;
+                menu.DropDownClosed += MenuDropDownClosed;
             }
         }
 
