@@ -14,6 +14,7 @@ namespace Tests.Window
     {
         static readonly DateTime monday = new DateTime(2026, 1, 5);
         readonly string file = Path.Combine(Path.GetTempPath(), "wtv-" + Guid.NewGuid().ToString("N") + ".agd");
+        readonly string copy = Path.Combine(Path.GetTempPath(), "wtv-" + Guid.NewGuid().ToString("N") + ".agd");
         AGDdata agd;
         List<AGDEpoch> epochs;
 
@@ -37,6 +38,7 @@ namespace Tests.Window
         public void Dispose()
         {
             File.Delete(file);
+            File.Delete(copy);
         }
 
         WearTimeResult Rule(double threshold = 0, bool vm = false, int ignoreWear = 0, int dayWear = 0)
@@ -52,13 +54,25 @@ namespace Tests.Window
             call("InitializeWearTimeValidation", new object[0]);
             var grid = (SourceGrid.Grid)typeof(Main).GetField("gridWearTimeValidation", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
             int rows = grid.RowsCount;
-            call("AddWTVFiles", new object[] { new[] { file, file }, false });
-            Assert.Equal(rows + 1, grid.RowsCount);
+            // A copy without the optional wearPeriods table (../shared/AGD.md), run before the file.
+            File.Copy(file, copy);
+            using (var connection = new System.Data.SQLite.SQLiteConnection("Data Source=" + copy))
+            using (var command = new System.Data.SQLite.SQLiteCommand("DROP TABLE wearPeriods", connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+            call("AddWTVFiles", new object[] { new[] { copy, file, file }, false });
+            Assert.Equal(rows + 2, grid.RowsCount);
             for (int r = 1; r < rows; r++)
                 grid[r, (int)WTVColumnName.use].Value = false;
             call("cmdWearTimeValidationResults_Click", new object[] { null, EventArgs.Empty });
-            Assert.Equal("2", grid[rows, (int)WTVColumnName.wearPeriods].Value);
-            Assert.Equal(new[] { monday.AddHours(8), monday.AddDays(1).AddHours(8) }, new AGDdata(file).wtvStartTimes);
+            string[] files = { copy, file };
+            for (int i = 0; i < files.Length; i++)
+            {
+                Assert.Equal("2", grid[rows + i, (int)WTVColumnName.wearPeriods].Value);
+                Assert.Equal(new[] { monday.AddHours(8), monday.AddDays(1).AddHours(8) }, new AGDdata(files[i]).wtvStartTimes);
+            }
             call("cmdRemoveDatasetFromWearTimeValidation_Click", new object[] { null, EventArgs.Empty });
             main.Dispose();
         }

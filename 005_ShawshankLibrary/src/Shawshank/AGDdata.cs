@@ -183,12 +183,13 @@ namespace Shawshank
                 Execute(connection, "INSERT OR REPLACE INTO settings VALUES (@p0, @p1)", name, value);
         }
 
-        /// <summary>Replaces the file's wear windows.</summary>
+        /// <summary>Replaces the file's wear windows, making their optional table when the file lacks it.</summary>
         public static void WriteWearPeriods(string filename, IList<long> startTicks, IList<long> stopTicks)
         {
             using (var connection = AGDdata.Open(filename))
             using (var transaction = connection.BeginTransaction())
             {
+                Execute(connection, "CREATE TABLE IF NOT EXISTS wearPeriods (startTimestamp INTEGER, stopTimestamp INTEGER)");
                 Execute(connection, "DELETE FROM wearPeriods");
                 for (int i = 0; i < startTicks.Count; i++)
                     Execute(connection, "INSERT INTO wearPeriods VALUES (@p0, @p1)", startTicks[i], stopTicks[i]);
