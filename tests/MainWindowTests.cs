@@ -65,8 +65,8 @@ namespace Tests.Window
                     main.Invoke(new Action(() => { main.Paint += click; main.Invalidate(); }));
                     Assert.Contains("a general exception", CloseBox(main, "Unhandled Exception"));
 
-                    Units.WaitFor(() => Ui(main, () => grid.RowsCount == 2 && "NEO1A12345678".Equals(grid[1, 2].Value)));
-                    Assert.Equal("1.0.0", Ui(main, () => grid[1, 5].Value));
+                    // The serial number can show before the rest of the unit's first read: wait for its firmware too.
+                    Units.WaitFor(() => Ui(main, () => grid.RowsCount == 2 && "NEO1A12345678".Equals(grid[1, 2].Value) && "1.0.0".Equals(grid[1, 5].Value)));
                     Assert.EndsWith("1 Devices Connected", Ui(main, () => main.Text));
 
                     // After its grid updates, each click on the unit's checkbox reaches the commands at once: enabled while it is checked.
